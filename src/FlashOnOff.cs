@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class FlashOnOff : MonoBehaviour {
+
+	public GameObject flashParent;
+	public float interval = 1;
+	public float onTime = 0.3f;
+	
+	public void Awake () {
+	}
+	
+	public void Flasher () {
+		flashParent.SetActiveRecursively(true);
+		// Each Flasher call shows flashParent and its children for onTime seconds.
+		Invoke("FlashOff",onTime);
+	}
+	
+	public void FlashOff () {
+		flashParent.SetActiveRecursively(false);
+	}
+}

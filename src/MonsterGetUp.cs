@@ -1,0 +1,110 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+/// <summary>
+/// Keeps the monster lying down and snoring until its owner presses a key, then stands it up.
+/// </summary>
+[Serializable]
+public class MonsterGetUp : UnityEngine.MonoBehaviour
+{
+	public UnityEngine.GameObject playerModel;
+	
+	public UnityEngine.AnimationClip onGroundAnim;
+	
+	public UnityEngine.AnimationClip getUpAnim;
+	
+	public UnityEngine.GameObject mySpeaker;
+	
+	public UnityEngine.AudioClip onGroundSound;
+	
+	public float mySpawnTime;
+	
+	public PlayerMovement myMovement;
+	
+	public PlayerMeleeCombat myCombat;
+	
+	public PlayerEffects myEffects;
+	
+	public PlayerUI myUI;
+	
+	public virtual void Awake()
+	{
+		// Snores right away and then every 7 seconds until GetUpBuffered cancels it.
+		InvokeRepeating("Snore", 0f, 7f);
+		playerModel.animation.Play(((UnityEngine.Object) onGroundAnim).name);
+		playerModel.animation[((UnityEngine.Object) onGroundAnim).name].layer = 0;
+		playerModel.animation[((UnityEngine.Object) getUpAnim).name].layer = 0;
+		mySpawnTime = UnityEngine.Time.time;
+		// Only the owning instance reads input; the animation and snore setup above still run on
+		// every machine.
+		if (!((UnityEngine.Component) this).networkView.isMine)
+		{
+			((UnityEngine.Behaviour) this).enabled = false;
+		}
+	}
+	
+	public virtual void Update()
+	{
+		// Keys pressed within 3 seconds of spawning are ignored so the monster cannot rise at
+		// once.
+		if (UnityEngine.Input.anyKeyDown && !(UnityEngine.Time.time - mySpawnTime <= 3f))
+		{
+			// The component disables itself only after the 1.5 s wait, so further key presses in
+			// that time start more GetUp coroutines.
+			StartCoroutine_Auto(GetUp());
+		}
+	}
+	
+	public virtual System.Collections.IEnumerator GetUp()
+	{
+		((UnityEngine.Component) this).networkView.RPC("PlayGetUp", UnityEngine.RPCMode.All);
+		((UnityEngine.Component) this).networkView.RPC("GetUpBuffered", UnityEngine.RPCMode.AllBuffered);
+		// Matches the get-up animation before movement, combat and UI are handed back.
+		yield return new UnityEngine.WaitForSeconds(1.5f);
+		((UnityEngine.Behaviour) myMovement).enabled = true;
+		((UnityEngine.Behaviour) myCombat).enabled = true;
+		((UnityEngine.Behaviour) myUI).enabled = true;
+		((UnityEngine.Component) this).networkView.RPC("GetUpEffects", UnityEngine.RPCMode.AllBuffered);
+		((UnityEngine.Behaviour) this).enabled = false;
+	}
+	
+	/// <summary>
+	/// Sent unbuffered, so clients joining later do not replay the animation.
+	/// </summary>
+	[UnityEngine.RPC]
+	public virtual void PlayGetUp()
+	{
+		playerModel.animation.Play(((UnityEngine.Object) getUpAnim).name);
+	}
+	
+	[UnityEngine.RPC]
+	public virtual void GetUpEffects()
+	{
+		((UnityEngine.Behaviour) myEffects).enabled = true;
+		playerModel.animation.Stop(((UnityEngine.Object) getUpAnim).name);
+	}
+	
+	/// <summary>
+	/// Buffered so late joiners also stop snoring and drop the on-ground pose.
+	/// </summary>
+	[UnityEngine.RPC]
+	public virtual void GetUpBuffered()
+	{
+		CancelInvoke("Snore");
+		playerModel.animation.Stop(((UnityEngine.Object) onGroundAnim).name);
+	}
+	
+	public virtual void Snore()
+	{
+		bool doit = true;
+		if (((UnityEngine.Behaviour) mySpeaker.audio).enabled == doit)
+		{
+			mySpeaker.audio.PlayOneShot(onGroundSound);
+		}
+	}
+	
+	public virtual void Main()
+	{
+	}
+}

@@ -1,0 +1,80 @@
+using System;
+
+/// <summary>
+/// Lets the owner lift a vehicle below attachPoint while Fire1 is held; the server moves it.
+/// </summary>
+[Serializable]
+public class PlayerAttachObject : UnityEngine.MonoBehaviour
+{
+	private bool inputFireDown;
+	
+	private bool inputFireUp;
+	
+	public UnityEngine.GameObject otherObject;
+	
+	public UnityEngine.Transform attachPoint;
+	
+	public UnityEngine.LayerMask attachLayerMask;
+	
+	public virtual void FixedUpdate()
+	{
+		if (((UnityEngine.Component) this).networkView.isMine)
+		{
+			inputFireDown = UnityEngine.Input.GetButtonDown("Fire1");
+			inputFireUp = UnityEngine.Input.GetButtonUp("Fire1");
+			// Button edges read in FixedUpdate can be missed on frames without a physics step.
+			if (inputFireDown)
+			{
+				((UnityEngine.Component) this).networkView.RPC("StartAttach", UnityEngine.RPCMode.AllBuffered);
+			}
+			else if (inputFireUp)
+			{
+				((UnityEngine.Component) this).networkView.RPC("EndAttach", UnityEngine.RPCMode.AllBuffered);
+			}
+		}
+		if (UnityEngine.Network.isServer && (bool) (UnityEngine.Object) otherObject)
+		{
+			// Holds the vehicle 3 units below the attach point, turned to match this object.
+			UnityEngine.Vector3 newPos = new UnityEngine.Vector3(attachPoint.position.x, attachPoint.position.y - 3, attachPoint.position.z);
+			otherObject.rigidbody.MovePosition(newPos);
+			otherObject.rigidbody.MoveRotation(((UnityEngine.Component) this).transform.rotation);
+		}
+	}
+	
+	[UnityEngine.RPC]
+	public virtual void StartAttach()
+	{
+		bool doit = true;
+		UnityEngine.RaycastHit myHit = default(UnityEngine.RaycastHit);
+		// Casts 3 units straight down; the hit rigidbody must have Vehicle with canBeLifted and
+		// collision detection on.
+		if (UnityEngine.Physics.Raycast(attachPoint.position, -UnityEngine.Vector3.up, out myHit, 3f, attachLayerMask.value) && ((Vehicle) myHit.collider.attachedRigidbody.gameObject.GetComponent(typeof(Vehicle))).canBeLifted == doit && myHit.collider.attachedRigidbody.detectCollisions == doit)
+		{
+			otherObject = myHit.collider.attachedRigidbody.gameObject;
+			// Gravity is turned off so it does not fight MovePosition while the vehicle is
+			// carried.
+			otherObject.rigidbody.useGravity = false;
+		}
+		else
+		{
+			otherObject = null;
+		}
+		UnityEngine.Debug.DrawRay(attachPoint.position, -UnityEngine.Vector3.up, UnityEngine.Color.red, 5f);
+		UnityEngine.Debug.Log(otherObject);
+	}
+	
+	[UnityEngine.RPC]
+	public virtual void EndAttach()
+	{
+		if ((bool) (UnityEngine.Object) otherObject)
+		{
+			// Restores gravity only when something is held; the reference is cleared either way.
+			otherObject.rigidbody.useGravity = true;
+		}
+		otherObject = null;
+	}
+	
+	public virtual void Main()
+	{
+	}
+}

@@ -1,0 +1,21 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+using UnityScript.Lang;
+
+[Serializable]
+public class SpawnPoint : MonoBehaviour
+{
+	public virtual void  Awake()
+	{
+		// Spawn markers stay visible only in debug builds.
+		if (!Debug.isDebugBuild)
+		{
+			renderer.enabled = false;
+		}
+	}
+	
+	public virtual void  Main()
+	{
+	}
+}

@@ -1,0 +1,41 @@
+using System;
+
+/// <summary>
+/// Server-side only: damages any player the train collides with.
+/// </summary>
+[Serializable]
+public class TrainHit : UnityEngine.MonoBehaviour
+{
+	public float damage = 1;
+	
+	public virtual void Awake()
+	{
+		if (!UnityEngine.Network.isServer)
+		{
+			((UnityEngine.Behaviour) this).enabled = false;
+		}
+	}
+	
+	public virtual void OnCollisionEnter(UnityEngine.Collision other)
+	{
+		UnityEngine.Debug.Log(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(((UnityEngine.Object) ((UnityEngine.Component) this).gameObject).name, "hit "), ((UnityEngine.Object) other.gameObject).name));
+		// Objects without PlayerStats are ignored; only the log line runs for them.
+		if ((bool) (UnityEngine.Object) (PlayerStats) other.gameObject.GetComponent(typeof(PlayerStats)))
+		{
+			PlayerStats myStats = (PlayerStats) other.gameObject.GetComponent(typeof(PlayerStats));
+			other.gameObject.networkView.RPC("TakeDamage", UnityEngine.RPCMode.AllBuffered, damage);
+			other.gameObject.networkView.RPC("HitEffect", UnityEngine.RPCMode.All);
+			// Health is read after TakeDamage is sent, so the death check depends on whether that
+			// RPC has already been applied locally on the server.
+			if (myStats.playerHealth <= 0 && Boo.Lang.Runtime.RuntimeServices.EqualityOperator(UnityScript.Lang.UnityRuntimeServices.GetProperty(myStats, "vulnerable"), true))
+			{
+				other.gameObject.networkView.RPC("SpawnDebris", UnityEngine.RPCMode.All);
+				other.gameObject.networkView.RPC("Die", UnityEngine.RPCMode.AllBuffered);
+			}
+		}
+	}
+	
+	public virtual void Main()
+	{
+	}
+}
