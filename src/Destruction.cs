@@ -34,6 +34,9 @@ public class Destruction : MonoBehaviour {
 	private bool hasSpawnedDebris;
 	private bool hasSpawnedDestroyed;
 
+	// Read by name in AttackBoxLocal: everything but Indestructible can be destroyed.
+	public bool vulnerable { get { return destructionType != destructionList.Indestructible; } }
+
 	public void Awake () {
 		networkView.group = 1;
 		myRenderers = GetComponentsInChildren(typeof(Renderer));
@@ -92,6 +95,15 @@ public class Destruction : MonoBehaviour {
 	}
 
 	[RPC]
+	public void SpawnDebris () {
+		// Once per life; RespawnEnable clears the flag.
+		if (!hasSpawnedDebris) {
+			hasSpawnedDebris = true;
+			if (debrisPrefab) myDebris = (GameObject)Instantiate(debrisPrefab, transform.position, transform.rotation);
+		}
+	}
+
+	[RPC]
 	public void SpawnDestroyed () {
 		// Guards against repeated RPCs destroying or spawning effects twice; RespawnEnable clears
 		// it.
@@ -99,7 +111,11 @@ public class Destruction : MonoBehaviour {
 			hasSpawnedDestroyed = true;
 			if (destructionType == destructionList.Collapse) {
 				Destroy(collider);
-				if (destroyPrefab) Instantiate(destroyPrefab, transform.position, transform.rotation);
+				// The crumble gets the debris, so it can stop and remove it once it has sunk.
+				if (destroyPrefab) {
+					myCrumble = (GameObject)Instantiate(destroyPrefab, transform.position, transform.rotation);
+					((Collapse)myCrumble.GetComponent(typeof(Collapse))).myDebris = myDebris;
+				}
 				if (audio) audio.Stop();
 				renderer.enabled = false;
 			}

@@ -32,7 +32,8 @@ public class Event_PlaneCrash : MonoBehaviour
 	/// Enables all child colliders and emitters, shows the parts, then releases the body to gravity
 	/// with a forward velocity change of 100.
 	/// </summary>
-	public virtual void  Crash()
+	[RPC]
+	public virtual void  Crash( float passFloat  )
 	{
 		myColliders = ((UnityScript.Lang.Array)(System.Array)gameObject.GetComponentsInChildren(typeof(Collider)));
 		myEmitters = ((UnityScript.Lang.Array)(System.Array)gameObject.GetComponentsInChildren(typeof(ParticleEmitter)));

@@ -7,6 +7,7 @@ public class FlashOnOff : MonoBehaviour {
 	public float onTime = 0.3f;
 	
 	public void Awake () {
+		InvokeRepeating("Flasher", interval, interval);
 	}
 	
 	public void Flasher () {

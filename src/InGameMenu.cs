@@ -266,12 +266,15 @@ public class InGameMenu : MonoBehaviour
 					}
 					else
 					{
-						// In demo mode, Soldier and Omegalodon are drawn with the disabled style
-						// and only play a sound.
+						// In demo mode, Soldier and Omegalodon are drawn with the disabled style;
+						// they play a sound and show "NOT IN DEMO".
 						GUILayout.BeginHorizontal();
 							GUILayout.BeginVertical();
 								if(GUILayout.Button("Soldier", "ButtonDisabled")) 
+								{
 									this.audio.Play();
+									myPlayerSpawn.demoLock.StartCoroutine(myPlayerSpawn.demoLock.LockText());
+								}
 								
 								if(GUILayout.Button("Police", "ButtonTeam1")) 
 								{
@@ -288,7 +291,10 @@ public class InGameMenu : MonoBehaviour
 								}
 									
 								if(GUILayout.Button("Omegalodon", "ButtonDisabled"))
+								{
 									this.audio.Play();
+									myPlayerSpawn.demoLock.StartCoroutine(myPlayerSpawn.demoLock.LockText());
+								}
 							GUILayout.EndVertical();
 						GUILayout.EndHorizontal();
 					}

@@ -96,10 +96,9 @@ public class NPCHuman : MonoBehaviour {
 				
 				gameObject.AddComponent("NPCZombie");
 			}
-			
-			offset = ( Mathf.Round( Random.value*(humanIndex) ) + humanStart)/64;
-			renderer.material.SetTextureOffset ("_MainTex", new Vector2 (offset, 0));
 		}
+		offset = ( Mathf.Round( Random.value*(humanIndex) ) + humanStart)/64;
+		renderer.material.SetTextureOffset ("_MainTex", new Vector2 (offset, 0));
 	}
 	
 	public virtual void Main () {

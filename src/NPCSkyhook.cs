@@ -21,7 +21,7 @@ public class NPCSkyhook : MonoBehaviour {
 		rotormain.Rotate ( 0, 0, -power* Time.smoothDeltaTime, Space.Self );
 		rotortail.Rotate ( 0, power* Time.smoothDeltaTime, 0, Space.Self );
 
-		transform.position = Vector3.Lerp(transform.position, flyTarget.position, Time.time);
+		transform.position = Vector3.Lerp(transform.position, flyTarget.position, Time.deltaTime * smooth);
 	}
 	
 	public virtual void  takeOff () {

@@ -41,6 +41,7 @@ public class Nuke_Trigger : MonoBehaviour {
 		nukeRenderer[1].enabled = true;
 		coreRenderer.enabled = false;
 		SetShakeAmount();
+		Effect();
 		
 		myAudioSource.clip = pressworthAudio[Random.Range(0, pressworthAudio.Length)];
 		myAudioSource.Play();

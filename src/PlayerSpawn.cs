@@ -84,9 +84,8 @@ public class PlayerSpawn : MonoBehaviour {
 			playerCharacterPrefab=characterList[mySelection];
 			spawnParent=spawnParentList[mySelection];
 			mySpawns=new Array(spawnParent.GetComponentsInChildren(typeof(SpawnPoint)));
-			// Random.value times (count-1) truncated never picks the last spawn point unless there
-			// is only one; with one point the index is 0.
-			mySpawnRoll=(int)(Random.value*(mySpawns.length-1));
+			// Any spawn point of the team may be picked, the last one included.
+			mySpawnRoll=Random.Range(0,mySpawns.length);
 			mySpawnPoint=((Component)mySpawns[mySpawnRoll]).transform;
 			if (mySelection!=0) {
 				// Non-zero selections are scattered within 3 units of the point so several players

@@ -67,6 +67,12 @@ public class TimeOfDay : MonoBehaviour
 		RenderSettings.ambientLight = col;
 	}
 	
+	[RPC]
+	public virtual void AdvanceTime()
+	{
+		SetTime(timeOfDay + timeStep);
+	}
+	
 	public virtual void  Main()
 	{
 	}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Vehicle : MonoBehaviour {
+	
+	public bool canBeLifted;
+}
