@@ -7,10 +7,11 @@ public class Quips : MonoBehaviour {
 	private int soundSelection;
 	
 	public virtual void Awake () {
+		// Invokes run on disabled scripts too, so only the owner starts them.
 		if( !networkView.isMine )
 			enabled = false;
-
-		InvokeRepeating("Quip", 2, 60);
+		else
+			InvokeRepeating("Quip", 2, 60);
 	}
 	
 	public virtual void Quip () {

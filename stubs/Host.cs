@@ -36,6 +36,7 @@ namespace UnityEngine {
 		// Clears the scene and the engine's state, for a fresh start.
 		public static void Reset () {
 			Engine.Reset();
+			Physics.Reset();
 			Network.Reset();
 			Input.Reset();
 			GUI.Reset();
