@@ -33,6 +33,9 @@ namespace UnityEngine {
 		public static NetworkPlayer Join () { return Network.Join(); }
 		public static void Leave (NetworkPlayer player) { Network.Leave(player); }
 
+		// How many buffered RPCs the network keeps.
+		public static int bufferedCalls { get { return Network.buffered.Count; } }
+
 		// Clears the scene and the engine's state, for a fresh start.
 		public static void Reset () {
 			Engine.Reset();

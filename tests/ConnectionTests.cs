@@ -62,4 +62,26 @@ public class ConnectionTests : SceneTest {
 		Assert.True(master == null && Network.isMessageQueueRunning && load.levelPrefix == 1);
 		Assert.Equal(load.gameObject, Assert.Single(GameObject.FindGameObjectsWithTag("LevelLoad")));
 	}
+
+	[Fact]
+	public void ALeaversObjectsAndBufferedCallsAreRemoved () {
+		Network.InitializeServer(8, 25000, false);
+		Make("Server", Vector3.zero, typeof(NetworkView), typeof(ServerClientFunctions));
+		GameObject prefab = Make("Car", Vector3.zero, typeof(NetworkView), typeof(PlayerStats));
+		prefab.active = false;
+		NetworkPlayer server = Network.player, guest = Host.Join();
+		System.Func<NetworkPlayer, GameObject> spawn = owner => {
+			// A player's calls, as they reach the server.
+			Network.player = owner;
+			GameObject car = (GameObject)Network.Instantiate(prefab, Vector3.zero, Quaternion.identity, 0);
+			car.networkView.RPC("SetPlayerHealth", RPCMode.AllBuffered, 5, 5);
+			return car;
+		};
+		GameObject guestCar = spawn(guest), serverCar = spawn(server);
+		Assert.Equal(2, Host.bufferedCalls);
+		Host.Leave(guest);
+		Host.Step();
+		Assert.True(guestCar == null && serverCar != null);
+		Assert.Equal(1, Host.bufferedCalls);
+	}
 }

@@ -70,4 +70,47 @@ public class MonsterTests : SceneTest {
 		Host.Step();
 		Assert.True(car.rigidbody.useGravity);
 	}
+
+	[Fact]
+	public void NightfallAndBuildingLinesWaitForTheCurrentLineAndHeavyHitsSpeakAtOnce () {
+		Network.InitializeServer(8, 25000, false);
+		AudioClip line = new AudioClip { length = 1 }, night = new AudioClip { length = 1 }, hurt = new AudioClip { length = 1 }, fall = new AudioClip { length = 1 };
+		GameObject m = null;
+		Load(() => {
+			TimeOfDay time = Make("World", Vector3.zero, typeof(TimeOfDay)).GetComponent<TimeOfDay>();
+			time.tag = "World";
+			time.enabled = false;
+			time.timeOfDay = 0.8f;
+			m = Make("Monster", Vector3.zero, typeof(NetworkView), typeof(AudioSource), typeof(BoxCollider), typeof(Rigidbody), typeof(TrudyResponses), typeof(MonsterCrushResponse));
+			m.rigidbody.isKinematic = true;
+			TrudyResponses trudy = m.GetComponent<TrudyResponses>();
+			trudy.mySpeaker = m.audio;
+			trudy.nightfallClips = new[] { night };
+			trudy.takeDamageClips = new[] { hurt };
+			trudy.buildingDestroyClips = new[] { fall };
+			Make("Trudy", Vector3.zero).tag = "Trudy";
+			GameObject.FindWithTag("Trudy").transform.parent = m.transform;
+		});
+		m.audio.clip = line;
+		m.audio.Play();
+		Make("Tree", Vector3.zero, typeof(BoxCollider)).collider.isTrigger = true;
+		Host.Step();
+		Assert.Same(line, m.audio.clip);
+		Host.Run(1);
+		Assert.Same(night, m.audio.clip);
+		GameObject building = Make("Building", Vector3.right * 20, typeof(NetworkView), typeof(BoxCollider), typeof(Destruction));
+		building.layer = 11;
+		Make("Claw", Vector3.right * 20, typeof(BoxCollider), typeof(Rigidbody), typeof(MonsterDestroyResponse)).rigidbody.useGravity = false;
+		Host.Step();
+		Assert.Same(night, m.audio.clip);
+		Host.Run(1);
+		Assert.Same(fall, m.audio.clip);
+		foreach (float damage in new[] { 20f, 21f }) {
+			GameObject box = Make("AttackBox", Vector3.zero, typeof(BoxCollider), typeof(Rigidbody), typeof(AttackBox));
+			box.rigidbody.useGravity = false;
+			box.GetComponent<AttackBox>().damage = damage;
+			Host.Step();
+			Assert.Same(damage > 20 ? hurt : fall, m.audio.clip);
+		}
+	}
 }
