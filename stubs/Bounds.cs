@@ -22,13 +22,5 @@ namespace UnityEngine {
 				&& aMin.y <= bMax.y && aMax.y >= bMin.y
 				&& aMin.z <= bMax.z && aMax.z >= bMin.z;
 		}
-
-		// Points on the surface count as inside.
-		public bool Contains(Vector3 point) {
-			Vector3 lo = min, hi = max;
-			return point.x >= lo.x && point.x <= hi.x
-				&& point.y >= lo.y && point.y <= hi.y
-				&& point.z >= lo.z && point.z <= hi.z;
-		}
 	}
 }

@@ -15,22 +15,8 @@ namespace UnityEngine {
 			this.a = a;
 		}
 
-		public Color(float r, float g, float b) {
-			this.r = r;
-			this.g = g;
-			this.b = b;
-			this.a = 1f;
-		}
-
 		public static Color red { get { return new Color(1f, 0f, 0f, 1f); } }
-		public static Color green { get { return new Color(0f, 1f, 0f, 1f); } }
-		public static Color blue { get { return new Color(0f, 0f, 1f, 1f); } }
 		public static Color white { get { return new Color(1f, 1f, 1f, 1f); } }
-		public static Color black { get { return new Color(0f, 0f, 0f, 1f); } }
-		public static Color clear { get { return new Color(0f, 0f, 0f, 0f); } }
-		// Unity's yellow is not pure (1, 1, 0).
-		public static Color yellow { get { return new Color(1f, 0.92f, 0.016f, 1f); } }
-		public static Color gray { get { return new Color(0.5f, 0.5f, 0.5f, 1f); } }
 
 		public float this[int index] {
 			get {
@@ -67,10 +53,6 @@ namespace UnityEngine {
 
 		public static Color operator *(float f, Color c) {
 			return new Color(c.r * f, c.g * f, c.b * f, c.a * f);
-		}
-
-		public static Color operator *(Color x, Color y) {
-			return new Color(x.r * y.r, x.g * y.g, x.b * y.b, x.a * y.a);
 		}
 
 		public static Color Lerp(Color x, Color y, float t) {

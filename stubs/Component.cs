@@ -13,7 +13,6 @@ namespace UnityEngine {
 
 		public Component GetComponent (Type type) { return go.GetComponent(type); }
 		public T GetComponent<T> () where T : Component { return go.GetComponent<T>(); }
-		public Component GetComponentInChildren (Type type) { return go.GetComponentInChildren(type); }
 		public Component[] GetComponentsInChildren (Type type) { return go.GetComponentsInChildren(type); }
 
 		public Renderer renderer { get { return go.renderer; } }

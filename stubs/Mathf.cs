@@ -6,28 +6,19 @@ namespace UnityEngine {
 		public const float PI = 3.14159274f;
 		public const float Deg2Rad = PI * 2f / 360f;
 		public const float Rad2Deg = 1f / Deg2Rad;
-		public const float Infinity = float.PositiveInfinity;
 		public const float Epsilon = float.Epsilon;
 
 		public static float Abs(float f) { return Math.Abs(f); }
-		public static int Abs(int value) { return Math.Abs(value); }
 
 		public static float Min(float a, float b) { return a < b ? a : b; }
-		public static int Min(int a, int b) { return a < b ? a : b; }
 		public static float Max(float a, float b) { return a > b ? a : b; }
-		public static int Max(int a, int b) { return a > b ? a : b; }
 
 		public static float Sin(float f) { return (float)Math.Sin(f); }
-		public static float Cos(float f) { return (float)Math.Cos(f); }
-		public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
-		public static float Pow(float f, float p) { return (float)Math.Pow(f, p); }
 
 		public static float Floor(float f) { return (float)Math.Floor(f); }
-		public static float Ceil(float f) { return (float)Math.Ceiling(f); }
 		// Halves round to the even neighbour (2.5 -> 2, 3.5 -> 4), as in Unity.
 		public static float Round(float f) { return (float)Math.Round(f); }
 		public static int RoundToInt(float f) { return (int)Math.Round(f); }
-		public static int FloorToInt(float f) { return (int)Math.Floor(f); }
 
 		public static float Clamp(float value, float min, float max) {
 			if (value < min) {
@@ -73,15 +64,6 @@ namespace UnityEngine {
 		// Wraps t into [0, length].
 		public static float Repeat(float t, float length) {
 			return Clamp(t - Floor(t / length) * length, 0f, length);
-		}
-
-		// The shortest difference between two angles in degrees, in [-180, 180].
-		public static float DeltaAngle(float current, float target) {
-			float delta = Repeat(target - current, 360f);
-			if (delta > 180f) {
-				delta -= 360f;
-			}
-			return delta;
 		}
 
 		public static bool Approximately(float a, float b) {

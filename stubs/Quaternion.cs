@@ -61,25 +61,6 @@ namespace UnityEngine {
 			return new Quaternion(-q.x * inv, -q.y * inv, -q.z * inv, q.w * inv);
 		}
 
-		// The angle in degrees between two rotations.
-		public static float Angle(Quaternion a, Quaternion b) {
-			float dot = Dot(a, b);
-			if (dot > 0.999999f) {
-				return 0f;
-			}
-			return MathF.Acos(MathF.Min(MathF.Abs(dot), 1f)) * 2f * Mathf.Rad2Deg;
-		}
-
-		public static Quaternion AngleAxis(float angle, Vector3 axis) {
-			double len = Math.Sqrt((double)axis.x * axis.x + (double)axis.y * axis.y + (double)axis.z * axis.z);
-			if (len < 1e-12) {
-				return identity;
-			}
-			double half = angle * (Math.PI / 180.0) * 0.5;
-			double s = Math.Sin(half) / len;
-			return new Quaternion((float)(axis.x * s), (float)(axis.y * s), (float)(axis.z * s), (float)Math.Cos(half));
-		}
-
 		public static Quaternion Euler(float x, float y, float z) {
 			double hx = x * (Math.PI / 180.0) * 0.5;
 			double hy = y * (Math.PI / 180.0) * 0.5;

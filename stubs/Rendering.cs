@@ -153,8 +153,7 @@ namespace UnityEngine {
 	}
 
 	public static class QualitySettings {
-		public static int level = 5;
-		public static void SetQualityLevel (int index, bool applyExpensiveChanges) { level = index; }
+		public static void SetQualityLevel (int index, bool applyExpensiveChanges) {}
 	}
 
 	public struct Resolution {

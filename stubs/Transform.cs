@@ -1,12 +1,11 @@
 // Stand-in for Unity's engine (not Unity itself): Transform, with parent and children and local pose.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine {
 	public enum Space { World, Self }
 
-	public class Transform : Component, IEnumerable {
+	public class Transform : Component {
 		public Vector3 localPosition;
 		public Quaternion localRotation = Quaternion.identity;
 		public Vector3 localScale = Vector3.one;
@@ -27,7 +26,6 @@ namespace UnityEngine {
 		}
 
 		public Transform root { get { return myParent == null ? this : myParent.root; } }
-		public int childCount { get { return children.Count; } }
 
 		public Vector3 position {
 			get { return myParent == null ? localPosition : myParent.position + myParent.rotation * localPosition; }
@@ -78,7 +76,5 @@ namespace UnityEngine {
 		}
 
 		public Vector3 InverseTransformDirection (Vector3 direction) { return Quaternion.Inverse(rotation) * direction; }
-
-		public IEnumerator GetEnumerator () { return children.ToArray().GetEnumerator(); }
 	}
 }

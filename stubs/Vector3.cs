@@ -15,12 +15,6 @@ namespace UnityEngine {
 			this.z = z;
 		}
 
-		public Vector3(float x, float y) {
-			this.x = x;
-			this.y = y;
-			this.z = 0f;
-		}
-
 		public static Vector3 zero { get { return new Vector3(0f, 0f, 0f); } }
 		public static Vector3 one { get { return new Vector3(1f, 1f, 1f); } }
 		public static Vector3 up { get { return new Vector3(0f, 1f, 0f); } }
@@ -41,7 +35,6 @@ namespace UnityEngine {
 
 		public float magnitude { get { return MathF.Sqrt(x * x + y * y + z * z); } }
 
-		public float sqrMagnitude { get { return x * x + y * y + z * z; } }
 
 		// Like Unity, vectors too short to normalize (magnitude <= 1e-5) give zero.
 		public Vector3 normalized {
@@ -103,13 +96,6 @@ namespace UnityEngine {
 			return a.x * b.x + a.y * b.y + a.z * b.z;
 		}
 
-		public static Vector3 Cross(Vector3 a, Vector3 b) {
-			return new Vector3(
-				a.y * b.z - a.z * b.y,
-				a.z * b.x - a.x * b.z,
-				a.x * b.y - a.y * b.x);
-		}
-
 		public static float Distance(Vector3 a, Vector3 b) {
 			return (a - b).magnitude;
 		}
@@ -120,10 +106,6 @@ namespace UnityEngine {
 				a.x + (b.x - a.x) * t,
 				a.y + (b.y - a.y) * t,
 				a.z + (b.z - a.z) * t);
-		}
-
-		public static Vector3 Scale(Vector3 a, Vector3 b) {
-			return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
 		}
 
 		public static Vector3 Min(Vector3 a, Vector3 b) {
