@@ -48,7 +48,7 @@ namespace UnityEngine {
 				Debug.LogError("Can't send RPC function since no connection was started.");
 				return;
 			}
-			if (mode == RPCMode.AllBuffered || mode == RPCMode.OthersBuffered) Network.buffered.Add(new Network.Call { view = this, group = group, sender = Network.player, name = name });
+			if (mode == RPCMode.AllBuffered || mode == RPCMode.OthersBuffered) Network.buffered.Add(new Network.Call { group = group, sender = Network.player });
 			if (mode == RPCMode.All || mode == RPCMode.AllBuffered || (mode == RPCMode.Server && Network.isServer)) Run(name, args);
 			else Debug.Log("RPC " + name + " sent to " + (mode == RPCMode.Server ? "the server" : "other peers"));
 		}
@@ -80,10 +80,8 @@ namespace UnityEngine {
 
 	public static class Network {
 		internal sealed class Call {
-			internal NetworkView view;
 			internal int group;
 			internal NetworkPlayer sender;
-			internal string name;
 		}
 
 		internal static List<Call> buffered = new List<Call>();
