@@ -105,7 +105,7 @@ namespace UnityEngine {
 			return running;
 		}
 
-		static void Broadcast (string message) {
+		internal static void Broadcast (string message) {
 			foreach (MonoBehaviour b in Running()) if (b && b.enabled && b.gameObject.active) Call(b, message, null);
 		}
 
@@ -122,7 +122,7 @@ namespace UnityEngine {
 			RunCoroutines();
 			Broadcast("LateUpdate");
 			Renderer.UpdateVisibility();
-			GUI.Draw(Running());
+			GUI.Draw();
 			RunDestroys();
 			if (pendingLevel != null) LoadLevel();
 			Input.EndFrame();
@@ -205,29 +205,27 @@ namespace UnityEngine {
 		internal static Object Clone (Object original, Vector3? position, Quaternion? rotation, Action<GameObject> beforeAwake) {
 			GameObject source = original as GameObject ?? ((Component)original).gameObject;
 			Dictionary<object, object> map = new Dictionary<object, object>();
-			List<GameObject> made = new List<GameObject>();
-			GameObject copy = CloneTree(source, map, made);
+			GameObject copy = CloneTree(source, map);
 			foreach (KeyValuePair<object, object> pair in map.ToArray()) if (pair.Key is Component) CopyFields(pair.Key, pair.Value, map);
 			if (position.HasValue) copy.transform.position = position.Value;
 			if (rotation.HasValue) copy.transform.rotation = rotation.Value;
 			copy.activeSelf = true;
 			copy.name = source.name + "(Clone)";
 			if (beforeAwake != null) beforeAwake(copy);
-			if (!loading) foreach (GameObject go in made) if (go.active) foreach (Component c in go.components.ToArray()) Awake(c);
+			AwakeTree(copy);
 			return (Object)map[original];
 		}
 
-		static GameObject CloneTree (GameObject source, Dictionary<object, object> map, List<GameObject> made) {
+		static GameObject CloneTree (GameObject source, Dictionary<object, object> map) {
 			GameObject copy = new GameObject(source.name);
 			copy.tag = source.tag;
 			copy.layer = source.layer;
 			copy.activeSelf = source.activeSelf;
-			made.Add(copy);
 			map[source] = copy;
 			map[source.transform] = copy.transform;
 			foreach (Component c in source.components.Skip(1)) map[c] = copy.Attach((Component)Activator.CreateInstance(c.GetType()));
 			foreach (Transform child in source.transform.children) {
-				GameObject childCopy = CloneTree(child.gameObject, map, made);
+				GameObject childCopy = CloneTree(child.gameObject, map);
 				childCopy.transform.parent = copy.transform;
 			}
 			return copy;

@@ -9,10 +9,10 @@ namespace UnityEngine {
 
 		internal static void Reset () { skin = null; click = typed = null; }
 
-		internal static void Draw (List<MonoBehaviour> running) {
+		internal static void Draw () {
 			Host.screen = new List<GUIItem>();
 			Event.current = new Event { type = Input.key == KeyCode.None ? EventType.Repaint : EventType.KeyUp, keyCode = Input.key };
-			foreach (MonoBehaviour b in running) if (b && b.enabled && b.gameObject.active) Engine.Call(b, "OnGUI", null);
+			Engine.Broadcast("OnGUI");
 			click = typed = null;
 		}
 
