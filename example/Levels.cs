@@ -86,7 +86,7 @@ public static class Levels {
 		spawn.spawnTimer = 3;
 		spawn.myCharacterHealth = 100;
 
-		GameObject monster = Character("Omegalodon", characterList.HeroMonster, 1000);
+		GameObject monster = Character("Monster", characterList.HeroMonster, 1000);
 		Make("Trudy", "Trudy", monster.transform);
 		TrudyResponses responses = monster.AddComponent<TrudyResponses>();
 		responses.mySpeaker = monster.AddComponent<AudioSource>();

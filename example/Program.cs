@@ -22,6 +22,7 @@ public static class Program {
 			else if (action == "press") Host.Press(value);
 			else if (action == "key") Host.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), value));
 			else if (action == "type") Host.Type(value);
+			else if (action == "slide") Host.Slide(float.Parse(value, System.Globalization.CultureInfo.InvariantCulture));
 			else if (action == "quit") Application.Quit();
 			else if (action != "wait") continue;
 			if (action == "wait") Host.Run(float.Parse(value, System.Globalization.CultureInfo.InvariantCulture));

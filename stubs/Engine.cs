@@ -64,9 +64,17 @@ namespace UnityEngine {
 		internal static void Call (MonoBehaviour b, string message, object arg) {
 			MethodInfo m = FindMethod(b.GetType(), message);
 			if (m == null) return;
-			object result = m.Invoke(b, m.GetParameters().Length == 0 ? null : new object[] { arg });
+			object result = Run(m, b, m.GetParameters().Length == 0 ? null : new object[] { arg });
 			if (result is IEnumerator) b.StartCoroutine((IEnumerator)result);
 		}
+
+		// Runs a script's method; what it throws is logged, as Unity logs it, and the frame goes on.
+		internal static object Run (MethodInfo m, object target, object[] args) {
+			try { return m.Invoke(target, args); }
+			catch (TargetInvocationException e) { LogException(e.InnerException); return null; }
+		}
+
+		internal static void LogException (Exception e) { Debug.LogError(e.GetType().Name + ": " + e.Message); }
 
 		// Sends a message to every behaviour of one object, disabled ones too.
 		internal static void Send (GameObject go, string message, object arg) {
@@ -134,7 +142,7 @@ namespace UnityEngine {
 				if (i.rate >= 0) i.due += i.rate; else invokes.Remove(i);
 				if (!i.owner) { invokes.Remove(i); continue; }
 				MethodInfo m = FindMethod(i.owner.GetType(), i.method);
-				if (m != null) m.Invoke(i.owner, null);
+				if (m != null) Run(m, i.owner, null);
 			}
 		}
 

@@ -1,19 +1,21 @@
 // Stand-in for Unity's engine (not Unity itself): the immediate-mode GUI. It draws nothing: it records
-// each control as the screen of the frame, and answers the host's clicks and typing.
+// each control as the screen of the frame, and answers the host's clicks, typing and slider moves.
 using System.Collections.Generic;
 
 namespace UnityEngine {
 	public static class GUI {
 		public static GUISkin skin;
 		internal static string click, typed;
+		internal static float? slide;
 
-		internal static void Reset () { skin = null; click = typed = null; }
+		internal static void Reset () { skin = null; click = typed = null; slide = null; }
 
 		internal static void Draw () {
 			Host.screen = new List<GUIItem>();
 			Event.current = new Event { type = Input.key == KeyCode.None ? EventType.Repaint : EventType.KeyUp, keyCode = Input.key };
 			Engine.Broadcast("OnGUI");
 			click = typed = null;
+			slide = null;
 		}
 
 		internal static void Record (string kind, string text, GUIStyle style) {
@@ -59,6 +61,7 @@ namespace UnityEngine {
 		public static bool Button (string text, GUIStyle style) { return GUI.Clicked(text, style); }
 
 		public static float HorizontalSlider (float value, float leftValue, float rightValue) {
+			if (GUI.slide != null) { value = Mathf.Clamp(GUI.slide.Value, leftValue, rightValue); GUI.slide = null; }
 			GUI.Record("Slider", value.ToString(), null);
 			return value;
 		}

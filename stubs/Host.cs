@@ -1,5 +1,5 @@
 // Stand-in for Unity's engine (not Unity itself): the few host calls with which the example and the
-// tests play Unity's part: frames, levels, input, clicks and typing, the screen, and remote players.
+// tests play Unity's part: frames, levels, input, clicks, typing and sliders, the screen, and remote players.
 using System;
 using System.Collections.Generic;
 
@@ -28,6 +28,8 @@ namespace UnityEngine {
 
 		public static void Click (string buttonText) { GUI.click = buttonText; }
 		public static void Type (string text) { GUI.typed = text; }
+		// The next slider drawn moves to this value.
+		public static void Slide (float value) { GUI.slide = value; }
 
 		// A remote player joins this server, or leaves it.
 		public static NetworkPlayer Join () { return Network.Join(); }

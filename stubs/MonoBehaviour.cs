@@ -63,7 +63,10 @@ namespace UnityEngine {
 
 		internal void Step () {
 			lastFrame = Engine.frame;
-			if (!owner || !routine.MoveNext()) { done = true; return; }
+			bool more = false;
+			try { more = owner && routine.MoveNext(); }
+			catch (Exception e) { Engine.LogException(e); }
+			if (!more) { done = true; return; }
 			object yielded = routine.Current;
 			waitCoroutine = yielded as Coroutine;
 			waitDownload = yielded as WWW;

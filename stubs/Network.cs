@@ -63,7 +63,7 @@ namespace UnityEngine {
 				foreach (MethodInfo m in b.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)) {
 					if (m.Name != name || !m.IsDefined(typeof(RPC), true) || !Matches(m.GetParameters(), args)) continue;
 					found = true;
-					object result = m.Invoke(b, args);
+					object result = Engine.Run(m, b, args);
 					if (result is IEnumerator) b.StartCoroutine((IEnumerator)result);
 					break;
 				}

@@ -145,17 +145,24 @@ namespace UnityEngine {
 			}
 			foreach (Tuple<Collider, Collider> pair in touching) {
 				if (!now.Contains(pair) && pair.Item1 && pair.Item2 && (pair.Item1.isTrigger || pair.Item2.isTrigger)) {
-					Engine.Send(pair.Item1.gameObject, "OnTriggerExit", pair.Item2);
-					Engine.Send(pair.Item2.gameObject, "OnTriggerExit", pair.Item1);
+					Tell(pair.Item1, "OnTriggerExit", pair.Item2);
+					Tell(pair.Item2, "OnTriggerExit", pair.Item1);
 				}
 			}
 			touching = now;
 		}
 
+		// To the collider's object, and to its body's object when that is another one.
+		static void Tell (Collider c, string message, object arg) {
+			Rigidbody body = c.attachedRigidbody;
+			Engine.Send(c.gameObject, message, arg);
+			if (body && body.gameObject != c.gameObject) Engine.Send(body.gameObject, message, arg);
+		}
+
 		static void Enter (Collider a, Collider b) {
 			if (a.isTrigger || b.isTrigger) {
-				Engine.Send(a.gameObject, "OnTriggerEnter", b);
-				Engine.Send(b.gameObject, "OnTriggerEnter", a);
+				Tell(a, "OnTriggerEnter", b);
+				Tell(b, "OnTriggerEnter", a);
 				return;
 			}
 			Bounds boxA = a.box, boxB = b.box;
@@ -169,8 +176,8 @@ namespace UnityEngine {
 			Vector3 point = (min + max) / 2;
 			Vector3 velocityA = a.attachedRigidbody ? a.attachedRigidbody.velocity : Vector3.zero;
 			Vector3 velocityB = b.attachedRigidbody ? b.attachedRigidbody.velocity : Vector3.zero;
-			Engine.Send(a.gameObject, "OnCollisionEnter", new Collision { collider = b, relativeVelocity = velocityB - velocityA, contacts = new[] { new ContactPoint { point = point, normal = normal } } });
-			Engine.Send(b.gameObject, "OnCollisionEnter", new Collision { collider = a, relativeVelocity = velocityA - velocityB, contacts = new[] { new ContactPoint { point = point, normal = -normal } } });
+			Tell(a, "OnCollisionEnter", new Collision { collider = b, relativeVelocity = velocityB - velocityA, contacts = new[] { new ContactPoint { point = point, normal = normal } } });
+			Tell(b, "OnCollisionEnter", new Collision { collider = a, relativeVelocity = velocityA - velocityB, contacts = new[] { new ContactPoint { point = point, normal = -normal } } });
 		}
 
 		internal static void Reset () { touching.Clear(); }

@@ -14,11 +14,12 @@ public class EventTests : SceneTest {
 	[Fact]
 	public void DestroyingAnEventObjectCrashesThePlaneRaisesTheFieldAndWallAndCallsTheStrike () {
 		Network.InitializeServer(8, 25000, false);
-		GameObject plane = Make("Plane", Vector3.up * 10, typeof(NetworkView), typeof(AudioSource), typeof(BoxCollider), typeof(Rigidbody), typeof(Event_PlaneCrash));
+		GameObject plane = Make("Plane", Vector3.up * 10, typeof(NetworkView), typeof(AudioSource), typeof(Rigidbody), typeof(Event_PlaneCrash));
 		plane.rigidbody.isKinematic = true;
-		GameObject wing = Make("Wing", Vector3.up * 10, typeof(Renderer));
+		// The plane's only collider is on its wing, off until the crash.
+		GameObject wing = Make("Wing", Vector3.up * 10, typeof(Renderer), typeof(BoxCollider));
 		wing.transform.parent = plane.transform;
-		wing.renderer.enabled = false;
+		wing.renderer.enabled = wing.collider.enabled = false;
 		plane.GetComponent<Event_PlaneCrash>().planeParts = new[] { wing };
 		Make("Ground", Vector3.zero, typeof(BoxCollider)).GetComponent<BoxCollider>().size = new Vector3(1000, 1, 1000);
 		GameObject field = Make("Field", Vector3.down * 50, typeof(NetworkView), typeof(BoxCollider), typeof(Renderer), typeof(Event_ForceField));
@@ -55,6 +56,20 @@ public class EventTests : SceneTest {
 		Assert.True(strike.renderer.enabled && !strike.collider.enabled);
 		Host.Run(1.3f);
 		Assert.True(!strike.renderer.enabled && strike.collider.enabled && strike.particleEmitter.emit);
+	}
+
+	[Fact]
+	public void ALevelWhoseEventTargetIsBuiltFirstReloads () {
+		Network.InitializeServer(8, 25000, false);
+		GameObject field = null, trigger = null;
+		Load(() => {
+			field = Make("Field", Vector3.zero, typeof(NetworkView), typeof(BoxCollider), typeof(Renderer), typeof(Event_ForceField));
+			Send(trigger = new GameObject("Trigger"), "ForceFieldFade", new[] { field }, null);
+		});
+		Application.LoadLevel("test");
+		Host.Step();
+		// Only the new level's objects are alive.
+		Assert.True(field && trigger);
 	}
 
 	[Fact]

@@ -44,12 +44,16 @@ public class MenuTests : SceneTest {
 
 	[Fact]
 	public void EscapeOpensTheServerMenuAndSavesTheVolumeForTheNextLevel () {
-		World().myMenu.sliderVolume = 0.3f;
+		World();
 		Host.Join();
 		Host.Press("Escape");
 		Host.Press("Tab");
 		Host.Step();
 		Assert.True(Shows("Resume") && Shows("Stop Server") && !Shows("Disconnect") && Shows("Players: ") && Shows("2"));
+		Host.Slide(0.3f);
+		Host.Step();
+		Host.Click("Resume");
+		Host.Step();
 		Application.LoadLevel("gameworld");
 		Host.Step();
 		Assert.Equal(0.3f, GameObject.FindWithTag("MasterSpawn").GetComponent<InGameMenu>().sliderVolume);
