@@ -14,9 +14,8 @@ public class AnimSync : MonoBehaviour {
 	}
 	
 	public virtual void FixedUpdate () {
-		// Time.time is a float, so an exact multiple of 2 seldom occurs; most syncs come from the
-		// forced broadcast.
-		if (Network.isServer && Time.time%2==0) {
+		// Syncs on the fixed step that reaches or passes each even second.
+		if (Network.isServer && (int)(Time.time/2)!=(int)((Time.time-Time.deltaTime)/2)) {
 			float animTime=animation[animName].time;
 			networkView.RPC("SyncAnimation",RPCMode.All,animTime);
 		}

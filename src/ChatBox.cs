@@ -103,9 +103,10 @@ public class ChatBox : MonoBehaviour {
 		if( !chatOpen ) showChat = false;
 	}
 	
+	// Kicks and bans are obeyed only when they come from the server, the client's only connection.
 	[RPC]
-	public virtual void KickMyself ( string myKickName ) {
-		if( myPlayerName == myKickName && !Network.isServer )
+	public virtual void KickMyself ( string myKickName, NetworkMessageInfo info ) {
+		if( myPlayerName == myKickName && !Network.isServer && info.sender == Network.connections[0] )
 		{
 			myMenu.RespawnStaticVehicle();
 			myPlayerSpawn.DestroyMyPlayer();
@@ -116,8 +117,8 @@ public class ChatBox : MonoBehaviour {
 	}
 	
 	[RPC]
-	public virtual void KickMyIP ( string myKickIP ) {
-		if( Network.player.externalIP == myKickIP && !Network.isServer )
+	public virtual void KickMyIP ( string myKickIP, NetworkMessageInfo info ) {
+		if( Network.player.externalIP == myKickIP && !Network.isServer && info.sender == Network.connections[0] )
 		{
 			myMenu.RespawnStaticVehicle();
 			myPlayerSpawn.DestroyMyPlayer();
@@ -136,8 +137,8 @@ public class ChatBox : MonoBehaviour {
 	}
 
 	[RPC]
-	public virtual void BanMyself ( string myBanIPString  ) {
-		if( Network.player.externalIP == myBanIPString && !Network.isServer )
+	public virtual void BanMyself ( string myBanIPString, NetworkMessageInfo info ) {
+		if( Network.player.externalIP == myBanIPString && !Network.isServer && info.sender == Network.connections[0] )
 		{
 			myMenu.RespawnStaticVehicle();
 			myPlayerSpawn.DestroyMyPlayer();

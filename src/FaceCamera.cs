@@ -3,7 +3,7 @@ using UnityEngine;
 public class FaceCamera : MonoBehaviour {
 	
 	public void Update () {
-			// Follows Camera.current, not the main camera, when several cameras exist.
-			transform.LookAt (Camera.current.transform);
+			// Camera.current is set only while a camera renders, so Update follows the main camera.
+			transform.LookAt (Camera.main.transform);
 	}
 }

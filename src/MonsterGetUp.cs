@@ -48,10 +48,9 @@ public class MonsterGetUp : UnityEngine.MonoBehaviour
 	{
 		// Keys pressed within 3 seconds of spawning are ignored so the monster cannot rise at
 		// once.
-		if (UnityEngine.Input.anyKeyDown && !(UnityEngine.Time.time - mySpawnTime <= 3f))
+		// Snoring stops once GetUp starts, so later key presses start no second GetUp.
+		if (UnityEngine.Input.anyKeyDown && !(UnityEngine.Time.time - mySpawnTime <= 3f) && IsInvoking("Snore"))
 		{
-			// The component disables itself only after the 1.5 s wait, so further key presses in
-			// that time start more GetUp coroutines.
 			StartCoroutine_Auto(GetUp());
 		}
 	}

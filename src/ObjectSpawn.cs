@@ -6,7 +6,7 @@ public class ObjectSpawn : MonoBehaviour {
 	
 	private GameObject spawned;
 	private int myRoll;
-	private int dropRate;
+	public int dropRate;
 	public GameObject[] spawnItems;
 	
 	public ObjectSpawn(){

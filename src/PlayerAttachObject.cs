@@ -10,6 +10,8 @@ public class PlayerAttachObject : UnityEngine.MonoBehaviour
 	
 	private bool inputFireUp;
 	
+	private bool inputFireHeld;
+	
 	public UnityEngine.GameObject otherObject;
 	
 	public UnityEngine.Transform attachPoint;
@@ -20,9 +22,10 @@ public class PlayerAttachObject : UnityEngine.MonoBehaviour
 	{
 		if (((UnityEngine.Component) this).networkView.isMine)
 		{
-			inputFireDown = UnityEngine.Input.GetButtonDown("Fire1");
-			inputFireUp = UnityEngine.Input.GetButtonUp("Fire1");
-			// Button edges read in FixedUpdate can be missed on frames without a physics step.
+			// The edges come from the held state, which a frame without a physics step cannot lose.
+			inputFireDown = UnityEngine.Input.GetButton("Fire1") && !inputFireHeld;
+			inputFireUp = !UnityEngine.Input.GetButton("Fire1") && inputFireHeld;
+			inputFireHeld = UnityEngine.Input.GetButton("Fire1");
 			if (inputFireDown)
 			{
 				((UnityEngine.Component) this).networkView.RPC("StartAttach", UnityEngine.RPCMode.AllBuffered);
@@ -46,9 +49,9 @@ public class PlayerAttachObject : UnityEngine.MonoBehaviour
 	{
 		bool doit = true;
 		UnityEngine.RaycastHit myHit = default(UnityEngine.RaycastHit);
-		// Casts 3 units straight down; the hit rigidbody must have Vehicle with canBeLifted and
-		// collision detection on.
-		if (UnityEngine.Physics.Raycast(attachPoint.position, -UnityEngine.Vector3.up, out myHit, 3f, attachLayerMask.value) && ((Vehicle) myHit.collider.attachedRigidbody.gameObject.GetComponent(typeof(Vehicle))).canBeLifted == doit && myHit.collider.attachedRigidbody.detectCollisions == doit)
+		// Casts 3 units straight down; the hit collider needs a rigidbody with Vehicle, canBeLifted
+		// and collision detection on.
+		if (UnityEngine.Physics.Raycast(attachPoint.position, -UnityEngine.Vector3.up, out myHit, 3f, attachLayerMask.value) && (bool) (UnityEngine.Object) myHit.collider.attachedRigidbody && (bool) (UnityEngine.Object) myHit.collider.attachedRigidbody.gameObject.GetComponent(typeof(Vehicle)) && ((Vehicle) myHit.collider.attachedRigidbody.gameObject.GetComponent(typeof(Vehicle))).canBeLifted == doit && myHit.collider.attachedRigidbody.detectCollisions == doit)
 		{
 			otherObject = myHit.collider.attachedRigidbody.gameObject;
 			// Gravity is turned off so it does not fight MovePosition while the vehicle is

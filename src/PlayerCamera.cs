@@ -35,10 +35,10 @@ public class PlayerCamera : MonoBehaviour {
 			Vector3 raisedPosition = transform.position;
 			raisedPosition.y = transform.position.y + cameraHeight;
 			transform.position = raisedPosition;
-			// Overlapping shakes add up, so the total is capped at 0.8 here rather than in each
-			// caller.
-			shakeSize = Mathf.Clamp(shakeSize, 0f, 0.8f);  // Maximum shake amount is 0.8
-			transform.position += (Random.insideUnitSphere * shakeSize);
+			// Overlapping shakes add up, so what is applied is capped at 0.8 here; the total is kept
+			// so that each shake can take back what it added.
+			float shake = Mathf.Clamp(shakeSize, 0f, 0.8f);  // Maximum shake amount is 0.8
+			transform.position += (Random.insideUnitSphere * shake);
 			transform.LookAt(cameraTarget);
 		}
 	}

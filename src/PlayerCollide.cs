@@ -78,7 +78,8 @@ public class PlayerCollide : UnityEngine.MonoBehaviour
 						other.gameObject.networkView.RPC("HitEffect", UnityEngine.RPCMode.All, rot, pos);
 					}
 				}
-				else if ((bool) (UnityEngine.Object) (PlayerStats) other.gameObject.GetComponent(typeof(PlayerStats)))
+				// A player that can crash takes its own half in its own handler.
+				else if ((bool) (UnityEngine.Object) (PlayerStats) other.gameObject.GetComponent(typeof(PlayerStats)) && !((bool) (UnityEngine.Object) (PlayerCollide) other.gameObject.GetComponent(typeof(PlayerCollide)) && ((PlayerCollide) other.gameObject.GetComponent(typeof(PlayerCollide))).canCrash))
 				{
 					PlayerStats hitPlayerStats = (PlayerStats) other.gameObject.GetComponent(typeof(PlayerStats));
 					if (hitPlayerStats.playerHealth <= crashDamage * 0.5f)

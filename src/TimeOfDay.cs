@@ -35,9 +35,8 @@ public class TimeOfDay : MonoBehaviour
 	
 	public virtual void  FixedUpdate()
 	{
-		// Only the server advances time; the modulo check passes only when Time.time lands on a
-		// whole second during a fixed step.
-		if (Network.isServer && Time.time % 1 == 0)
+		// Only the server advances time, on the fixed step that reaches or passes each whole second.
+		if (Network.isServer && (int)Time.time != (int)(Time.time - Time.deltaTime))
 		{
 			// Stops at 1 so the last sent value stays at or just past full night.
 			if (!(timeOfDay >= 1))

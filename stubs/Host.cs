@@ -1,5 +1,6 @@
 // Stand-in for Unity's engine (not Unity itself): the few host calls with which the example and the
-// tests play Unity's part: frames, levels, input, clicks, typing and sliders, the screen, and remote players.
+// tests play Unity's part: frames, levels, input, clicks, typing and sliders, the screen, remote
+// players, and RPCs from the server.
 using System;
 using System.Collections.Generic;
 
@@ -34,6 +35,8 @@ namespace UnityEngine {
 		// A remote player joins this server, or leaves it.
 		public static NetworkPlayer Join () { return Network.Join(); }
 		public static void Leave (NetworkPlayer player) { Network.Leave(player); }
+		// An RPC that the server, player 0, sent to this client runs here.
+		public static void ReceiveRPC (NetworkView view, string name, params object[] args) { view.Run(name, args, new NetworkPlayer()); }
 
 		// How many buffered RPCs the network keeps.
 		public static int bufferedCalls { get { return Network.buffered.Count; } }

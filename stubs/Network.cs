@@ -30,6 +30,11 @@ namespace UnityEngine {
 		public override string ToString () { return index.ToString(); }
 	}
 
+	// What an RPC method taking it last learns of its call.
+	public struct NetworkMessageInfo {
+		public NetworkPlayer sender;
+	}
+
 	public struct NetworkViewID {
 		internal int id;
 		// Scene objects belong to the server, player 0.
@@ -49,12 +54,13 @@ namespace UnityEngine {
 				return;
 			}
 			if (mode == RPCMode.AllBuffered || mode == RPCMode.OthersBuffered) Network.buffered.Add(new Network.Call { group = group, sender = Network.player });
-			if (mode == RPCMode.All || mode == RPCMode.AllBuffered || (mode == RPCMode.Server && Network.isServer)) Run(name, args);
+			if (mode == RPCMode.All || mode == RPCMode.AllBuffered || (mode == RPCMode.Server && Network.isServer)) Run(name, args, Network.player);
 			else Debug.Log("RPC " + name + " sent to " + (mode == RPCMode.Server ? "the server" : "other peers"));
 		}
 
-		// Runs the RPC in every script of this object that has a matching [RPC] method.
-		void Run (string name, object[] args) {
+		// Runs the RPC in every script of this object that has a matching [RPC] method, with the
+		// sender's NetworkMessageInfo added for a method that takes one last.
+		internal void Run (string name, object[] args, NetworkPlayer sender) {
 			if (!gameObject) return;
 			bool found = false;
 			foreach (Component c in gameObject.components.ToArray()) {
@@ -63,7 +69,7 @@ namespace UnityEngine {
 				foreach (MethodInfo m in b.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)) {
 					if (m.Name != name || !m.IsDefined(typeof(RPC), true) || !Matches(m.GetParameters(), args)) continue;
 					found = true;
-					object result = Engine.Run(m, b, args);
+					object result = Engine.Run(m, b, m.GetParameters().Length > args.Length ? args.Append(new NetworkMessageInfo { sender = sender }).ToArray() : args);
 					if (result is IEnumerator) b.StartCoroutine((IEnumerator)result);
 					break;
 				}
@@ -72,7 +78,8 @@ namespace UnityEngine {
 		}
 
 		static bool Matches (ParameterInfo[] parameters, object[] args) {
-			if (parameters.Length != args.Length) return false;
+			int count = parameters.Length > 0 && parameters[parameters.Length - 1].ParameterType == typeof(NetworkMessageInfo) ? parameters.Length - 1 : parameters.Length;
+			if (count != args.Length) return false;
 			for (int i = 0; i < args.Length; i++) if (args[i] != null && !parameters[i].ParameterType.IsInstanceOfType(args[i])) return false;
 			return true;
 		}

@@ -59,10 +59,12 @@ public class ChatTests : SceneTest {
 		chat.networkView.RPC("ShowMyIP", RPCMode.All, "Bob");
 		Console.SetOut(console);
 		Assert.Contains("RPC SendChat sent to the server", log.ToString());
-		chat.networkView.RPC("KickMyIP", RPCMode.All, "10.0.0.9");
-		chat.networkView.RPC("KickMyself", RPCMode.All, "Ann");
-		Assert.True(Network.isClient);
+		Host.ReceiveRPC(chat.networkView, "KickMyIP", "10.0.0.9");
+		Host.ReceiveRPC(chat.networkView, "KickMyself", "Ann");
+		// A kick that does not come from the server is not obeyed.
 		chat.networkView.RPC("KickMyself", RPCMode.All, "Bob");
+		Assert.True(Network.isClient);
+		Host.ReceiveRPC(chat.networkView, "KickMyself", "Bob");
 		Assert.False(Network.isClient);
 	}
 }

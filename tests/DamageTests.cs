@@ -187,6 +187,13 @@ public class DamageTests : SceneTest {
 		Assert.Equal(80, wall.health);
 		Assert.Equal(92, other.playerHealth);
 		Assert.Equal(72, car.playerHealth);
+		// Two players that can crash each take half, once.
+		PlayerStats bus = Driver(new Vector3(0, 0, -9));
+		car.transform.position = new Vector3(-1.5f, 0, -9);
+		car.rigidbody.velocity = Vector3.right * 40;
+		Host.Run(.1f);
+		Assert.Equal(80, bus.playerHealth);
+		Assert.Equal(52, car.playerHealth);
 	}
 
 	[Fact]
@@ -254,6 +261,10 @@ public class DamageTests : SceneTest {
 	public void ObjectSpawnDropsAnItemWithOneViewIdAndIgnoresABadIndex () {
 		ObjectSpawn crate = Make("Crate", Vector3.zero, typeof(NetworkView), typeof(ObjectSpawn)).GetComponent<ObjectSpawn>();
 		crate.spawnItems = new[] { Off("Item", typeof(NetworkView)) };
+		crate.dropRate = 1000000;
+		crate.SpawnObjectRoll(Vector3.zero);
+		Assert.Equal(0, Count("Item"));
+		crate.dropRate = 1;
 		crate.SpawnObjectRoll(new Vector3(4, 9, 4));
 		GameObject item = GameObject.FindWithTag("Item");
 		Assert.Equal(new Vector3(4, 1, 4), item.transform.position);

@@ -126,7 +126,7 @@ public class SoundTests : SceneTest {
 		for (int i = 0; i < 5; i++) cam.ShakeStart();
 		Assert.InRange(Shaken(cam, 20), .72f, .801f);
 		for (int i = 0; i < 5; i++) cam.ShakeStop();
-		Assert.Equal(0, Shaken(cam, 2));
+		Assert.Equal(0, Shaken(cam, 2), 5);
 		cam.cameraTarget.position = Vector3.forward * 50;
 		cam.cameraTarget.rotation = Quaternion.Euler(0, 90, 0);
 		cam.cameraDistance = 10;
