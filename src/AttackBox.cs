@@ -118,8 +118,4 @@ public class AttackBox : UnityEngine.MonoBehaviour
 			UnityEngine.Object.Destroy(((UnityEngine.Component) this).gameObject);
 		}
 	}
-	
-	public virtual void Main()
-	{
-	}
 }

@@ -85,8 +85,4 @@ public class AttackBoxLocal : UnityEngine.MonoBehaviour
 			UnityEngine.Object.Destroy(((UnityEngine.Component) this).collider);
 		}
 	}
-	
-	public virtual void Main()
-	{
-	}
 }

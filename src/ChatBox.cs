@@ -147,7 +147,4 @@ public class ChatBox : MonoBehaviour {
 			Network.Disconnect(500);
 		}
 	}
-	
-	public virtual void Main () {
-	}
 }

@@ -32,7 +32,4 @@ public class Credits : MonoBehaviour {
 		GUILayout.EndVertical();
 		GUILayout.EndArea();
 	}
-	
-	public virtual void Main () {
-	}
 }

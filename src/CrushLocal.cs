@@ -17,8 +17,4 @@ public class CrushLocal : UnityEngine.MonoBehaviour
 			myWalkOver.SpawnDestroyed();
 		}
 	}
-	
-	public virtual void Main()
-	{
-	}
 }

@@ -24,7 +24,4 @@ public class DemoLockText : MonoBehaviour {
 		yield return new WaitForSeconds(1);
 		showLockText = false;
 	}
-	
-	public virtual void Main () {
-	}
 }

@@ -15,7 +15,4 @@ public class DuckMusic : MonoBehaviour {
 	public virtual void Unduck () {
 		audio.volume = 0.5f;
 	}
-	
-	public virtual void Main () {
-	}
 }

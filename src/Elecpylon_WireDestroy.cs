@@ -7,9 +7,6 @@ public class Elecpylon_WireDestroy : MonoBehaviour {
 	public Transform parent;
 	public Transform[] children;
 	
-	public Elecpylon_WireDestroy(){
-	}
-	
 	/// <summary>
 	/// Wires are dropped to the pylon base height and unparented so they outlive the destroyed
 	/// pylon.

@@ -16,8 +16,4 @@ public class Event_BecomeVulnerable : MonoBehaviour
 		Destruction destruct = ((Destruction)GetComponent(typeof(Destruction)));
 		destruct.destructionType = destructionList.Smash;
 	}
-	
-	public virtual void  Main()
-	{
-	}
 }

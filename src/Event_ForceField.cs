@@ -15,8 +15,4 @@ public class Event_ForceField : MonoBehaviour
 		collider.enabled = true;
 		renderer.enabled = true;
 	}
-	
-	public virtual void  Main()
-	{
-	}
 }

@@ -14,8 +14,4 @@ public class Event_LaunchTowerRetract : MonoBehaviour
 	{
 		animation.Play();
 	}
-	
-	public virtual void  Main()
-	{
-	}
 }

@@ -58,8 +58,4 @@ public class Event_OrbitalStrike : MonoBehaviour
 	{
 		UnityEngine.Object.Destroy(gameObject);
 	}
-	
-	public virtual void  Main()
-	{
-	}
 }

@@ -89,8 +89,4 @@ public class Event_PlaneCrash : MonoBehaviour
 			}
 		}
 	}
-	
-	public virtual void  Main()
-	{
-	}
 }

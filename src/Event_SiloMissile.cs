@@ -49,8 +49,4 @@ public class Event_SiloMissile : MonoBehaviour
 	{
 		UnityEngine.Object.Destroy(gameObject);
 	}
-	
-	public virtual void  Main()
-{
-	}
 }

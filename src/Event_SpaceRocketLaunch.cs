@@ -46,8 +46,4 @@ public class Event_SpaceRocketLaunch : MonoBehaviour
 		smoke.emit = false;
 		UnityEngine.Object.Destroy(gameObject);
 	}
-	
-	public virtual void  Main()
-	{
-	}
 }

@@ -34,8 +34,4 @@ public class Event_VolcanoErupt : MonoBehaviour
 		rndVelocity.z = 4;
 		smokeParticle.rndVelocity = rndVelocity;
 	}
-	
-	public virtual void  Main()
-	{
-	}
 }

@@ -18,8 +18,4 @@ public class Event_WallNodeRaise : MonoBehaviour
 		yield return new WaitForSeconds(2.1f);
 		renderer.material.SetTextureOffset("_MainTex", new Vector2(0.5f, 0));
 	}
-	
-	public virtual void  Main()
-	{
-	}
 }

@@ -33,8 +33,4 @@ public class Event_ZooFire : MonoBehaviour
 		UnityEngine.Object.Destroy(myFireParticle.gameObject.collider);
 		UnityEngine.Object.Destroy(audio);
 	}
-	
-	public virtual void  Main()
-	{
-	}
 }

@@ -50,8 +50,4 @@ public class MonsterCrushResponse : UnityEngine.MonoBehaviour
 			myTrudyResponses.TakeDamageAudio();
 		}
 	}
-	
-	public virtual void Main()
-	{
-	}
 }

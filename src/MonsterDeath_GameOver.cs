@@ -10,10 +10,6 @@ public class MonsterDeath_GameOver : MonoBehaviour
 	
 	InGameMenu myMenu;
 	
-	public MonsterDeath_GameOver()
-	{
-	}
-	
 	public void Start()
 	{
 		myMenu = (InGameMenu)GetComponent(typeof(InGameMenu));

@@ -51,8 +51,4 @@ public class MonsterDestroyResponse : UnityEngine.MonoBehaviour
 			}
 		}
 	}
-	
-	public virtual void Main()
-	{
-	}
 }

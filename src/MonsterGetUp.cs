@@ -102,8 +102,4 @@ public class MonsterGetUp : UnityEngine.MonoBehaviour
 			mySpeaker.audio.PlayOneShot(onGroundSound);
 		}
 	}
-	
-	public virtual void Main()
-	{
-	}
 }

@@ -100,7 +100,4 @@ public class NPCHuman : MonoBehaviour {
 		offset = ( Mathf.Round( Random.value*(humanIndex) ) + humanStart)/64;
 		renderer.material.SetTextureOffset ("_MainTex", new Vector2 (offset, 0));
 	}
-	
-	public virtual void Main () {
-	}
 }

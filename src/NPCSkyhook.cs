@@ -28,7 +28,4 @@ public class NPCSkyhook : MonoBehaviour {
 		flyTarget = flyTo;
 		power = flyPower;
 	}
-	
-	public virtual void Main () {
-	}
 }

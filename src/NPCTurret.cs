@@ -19,7 +19,4 @@ public class NPCTurret : MonoBehaviour {
 	public virtual void Update () {
 		((Transform)rotator).Rotate (0, idleRotateSpeed * Time.smoothDeltaTime, 0, Space.World);
 	}
-	
-	public virtual void Main () {
-	}
 }

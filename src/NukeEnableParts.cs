@@ -12,7 +12,4 @@ public class NukeEnableParts : MonoBehaviour {
 		renderer.enabled = false;
 		collider.enabled = false;
 	}
-	
-	public virtual void Main () {
-	}
 }

@@ -12,9 +12,6 @@ public class Nuke_GameOver : MonoBehaviour {
 	private GameObject myPlayer;
 	private InGameMenu myMenu;
 	
-	public Nuke_GameOver(){
-	}
-	
 	public virtual void Start () {
 		myCamera=GameObject.FindWithTag("MainCamera");
 		myCameraEffect=(BloomAndLensFlares)myCamera.GetComponent(typeof(BloomAndLensFlares));

@@ -59,7 +59,4 @@ public class Nuke_Trigger : MonoBehaviour {
 			((PlayerCamera)Camera.main.GetComponent(typeof(PlayerCamera))).StartCoroutine( ((PlayerCamera)Camera.main.GetComponent(typeof(PlayerCamera))).Shake(shakeAmount) );
 		}
 	}
-	
-	public virtual void Main () {
-	}
 }

@@ -9,9 +9,6 @@ public class ObjectSpawn : MonoBehaviour {
 	public int dropRate;
 	public GameObject[] spawnItems;
 	
-	public ObjectSpawn(){
-	}
-	
 	public virtual void SpawnObjectRoll (Vector3 pos){
 		// One chance in dropRate of spawning; a dropRate of 0 or 1 always rolls 0 and always
 		// spawns.

@@ -63,8 +63,4 @@ public class OnDestroy_Function : MonoBehaviour
 			}
 		}
 	}
-	
-	public virtual void  Main()
-	{
-	}
 }

@@ -58,8 +58,4 @@ public class PlayerAim : UnityEngine.MonoBehaviour
 			myAimTarget = null;
 		}
 	}
-	
-	public virtual void Main()
-	{
-	}
 }

@@ -76,8 +76,4 @@ public class PlayerAttachObject : UnityEngine.MonoBehaviour
 		}
 		otherObject = null;
 	}
-	
-	public virtual void Main()
-	{
-	}
 }

@@ -123,8 +123,4 @@ public class PlayerCollide : UnityEngine.MonoBehaviour
 			}
 		}
 	}
-	
-	public virtual void Main()
-	{
-	}
 }

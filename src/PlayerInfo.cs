@@ -5,9 +5,6 @@ using System;
 public class PlayerInfo : MonoBehaviour {
 	public string playerName;
 	
-	public PlayerInfo(){
-	}
-	
 	public virtual void Awake () {
 		// Kept across level loads so the chosen name survives moving from the menu into a match.
 		DontDestroyOnLoad(gameObject);

@@ -18,8 +18,4 @@ public class PlayerTexture : MonoBehaviour
 		// 0.25).
 		myRend.material.SetTextureOffset("_MainTex", new Vector2(offset / 64, 0));
 	}
-	
-	public virtual void  Main()
-	{
-	}
 }

@@ -24,7 +24,4 @@ public class Quips : MonoBehaviour {
 		quipSpeaker.clip = soundList[soundSelection];
 		quipSpeaker.Play();
 	}
-	
-	public virtual void Main () {
-	}
 }

@@ -58,8 +58,4 @@ public class RandomTextures : UnityEngine.MonoBehaviour
 		// Restores the first material at index 0; the order of the rest is unchanged.
 		myMats.Unshift(firstMaterial);
 	}
-	
-	public virtual void Main()
-	{
-	}
 }

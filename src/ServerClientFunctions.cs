@@ -4,9 +4,6 @@ using System;
 [System.Serializable]
 public class ServerClientFunctions : MonoBehaviour {
 	
-	public ServerClientFunctions(){
-	}
-	
 	public virtual void OnConnectedToServer () {
 		// Clients keep a larger pool of view IDs so spawning objects does not stall waiting for
 		// more.

@@ -30,8 +30,4 @@ public class ShadowCull : MonoBehaviour
 			((Renderer)other.GetComponent(typeof(Renderer))).receiveShadows = false;
 		}
 	}
-	
-	public virtual void  Main()
-	{
-	}
 }

@@ -40,7 +40,4 @@ public class SoundOnEnterTrigger : MonoBehaviour {
 			((PlayerCamera)Camera.main.GetComponent(typeof(PlayerCamera))).StartCoroutine( ((PlayerCamera)Camera.main.GetComponent(typeof(PlayerCamera))).Shake(shakeAmount) );
 		}
 	}
-	
-	public virtual void Main () {
-	}
 }

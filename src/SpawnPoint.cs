@@ -14,8 +14,4 @@ public class SpawnPoint : MonoBehaviour
 			renderer.enabled = false;
 		}
 	}
-	
-	public virtual void  Main()
-	{
-	}
 }

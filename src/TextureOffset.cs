@@ -21,8 +21,4 @@ public class TextureOffset : MonoBehaviour
 		offset = (Mathf.Round(UnityEngine.Random.value * groupLength) + groupStart) / totalFrames;
 		renderer.material.SetTextureOffset("_MainTex", new Vector2(offset, 0));
 	}
-	
-	public virtual void  Main()
-{
-	}
 }

@@ -71,8 +71,4 @@ public class TimeOfDay : MonoBehaviour
 	{
 		SetTime(timeOfDay + timeStep);
 	}
-	
-	public virtual void  Main()
-	{
-	}
 }

@@ -9,9 +9,6 @@ public class TimeOut_GameOver : MonoBehaviour {
 	private GameObject myPlayer;
 	private InGameMenu myMenu;
 	
-	public TimeOut_GameOver(){
-	}
-	
 	public virtual void Start () {
 		myMenu=(InGameMenu)GetComponent(typeof(InGameMenu));
 		// The game-over routine runs on the menu component, not on this one.

@@ -34,8 +34,4 @@ public class TrainHit : UnityEngine.MonoBehaviour
 			}
 		}
 	}
-	
-	public virtual void Main()
-	{
-	}
 }

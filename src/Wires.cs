@@ -41,8 +41,4 @@ public class Wires : UnityEngine.MonoBehaviour
 			myLineRenderer.SetPosition(i, myAttachPoints[i].transform.position);
 		}
 	}
-	
-	public virtual void Main()
-	{
-	}
 }
