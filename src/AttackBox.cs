@@ -43,7 +43,7 @@ public class AttackBox : UnityEngine.MonoBehaviour
 			// surface.
 			rot = UnityEngine.Quaternion.FromToRotation(new UnityEngine.Vector3(0f, 1f, 0f), contact.normal);
 			pos = contact.point;
-			if ((bool) (UnityEngine.Object) (Destruction) other.gameObject.GetComponent(typeof(Destruction)))
+			if (other.gameObject.GetComponent(typeof(Destruction)))
 			{
 				Destruction myDestructionScript = (Destruction) other.gameObject.GetComponent(typeof(Destruction));
 				float destActualHealth = myDestructionScript.health;
@@ -59,11 +59,11 @@ public class AttackBox : UnityEngine.MonoBehaviour
 				}
 				else
 				{
-					other.gameObject.networkView.RPC("TakeDamage", UnityEngine.RPCMode.AllBuffered, (float) damage);
+					other.gameObject.networkView.RPC("TakeDamage", UnityEngine.RPCMode.AllBuffered, damage);
 					other.gameObject.networkView.RPC("HitEffect", UnityEngine.RPCMode.All, rot, pos);
 				}
 			}
-			else if ((bool) (UnityEngine.Object) (PlayerStats) other.gameObject.GetComponent(typeof(PlayerStats)))
+			else if (other.gameObject.GetComponent(typeof(PlayerStats)))
 			{
 				// With dontDamageMonster set, the HeroMonster player is skipped; this assumes
 				// every PlayerStats object also has PlayerType.
@@ -83,7 +83,7 @@ public class AttackBox : UnityEngine.MonoBehaviour
 					}
 					else
 					{
-						other.gameObject.networkView.RPC("TakeDamage", UnityEngine.RPCMode.All, (float) damage);
+						other.gameObject.networkView.RPC("TakeDamage", UnityEngine.RPCMode.All, damage);
 						if (!skipEffects)
 						{
 							other.gameObject.networkView.RPC("HitEffect", UnityEngine.RPCMode.All);
@@ -106,16 +106,16 @@ public class AttackBox : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual void TimeOut()
 	{
-		((UnityEngine.Component) this).transform.DetachChildren();
-		UnityEngine.Object.Destroy(((UnityEngine.Component) this).rigidbody);
-		UnityEngine.Object.Destroy(((UnityEngine.Component) this).collider);
-		if ((bool) (UnityEngine.Object) ((UnityEngine.Component) this).audio)
+		transform.DetachChildren();
+		UnityEngine.Object.Destroy(rigidbody);
+		UnityEngine.Object.Destroy(collider);
+		if (audio)
 		{
-			UnityEngine.Object.Destroy(((UnityEngine.Component) this).gameObject, ((UnityEngine.Component) this).audio.clip.length);
+			UnityEngine.Object.Destroy(gameObject, audio.clip.length);
 		}
 		else
 		{
-			UnityEngine.Object.Destroy(((UnityEngine.Component) this).gameObject);
+			UnityEngine.Object.Destroy(gameObject);
 		}
 	}
 }

@@ -22,14 +22,14 @@ public class AttackBoxLocal : UnityEngine.MonoBehaviour
 	{
 		if (!UnityEngine.Network.isServer)
 		{
-			UnityEngine.Object.Destroy(((UnityEngine.Component) this).rigidbody);
-			UnityEngine.Object.Destroy(((UnityEngine.Component) this).collider);
-			((UnityEngine.Behaviour) this).enabled = false;
+			UnityEngine.Object.Destroy(rigidbody);
+			UnityEngine.Object.Destroy(collider);
+			enabled = false;
 		}
 		else
 		{
-			((UnityEngine.Component) this).gameObject.layer = 21;
-			((UnityEngine.Component) this).gameObject.tag = "MyAttackBox";
+			gameObject.layer = 21;
+			gameObject.tag = "MyAttackBox";
 		}
 	}
 	
@@ -42,12 +42,12 @@ public class AttackBoxLocal : UnityEngine.MonoBehaviour
 			rot = UnityEngine.Quaternion.FromToRotation(new UnityEngine.Vector3(0f, 1f, 0f), contact.normal);
 			pos = contact.point;
 		}
-		if ((bool) (UnityEngine.Object) (Destruction) other.gameObject.GetComponent(typeof(Destruction)))
+		if (other.gameObject.GetComponent(typeof(Destruction)))
 		{
 			Destruction myDestructionScript = (Destruction) other.gameObject.GetComponent(typeof(Destruction));
 			// Full damage is always sent, so health can drop below zero; death is then judged from
 			// the health read afterwards.
-			other.gameObject.networkView.RPC("TakeDamage", UnityEngine.RPCMode.AllBuffered, (float) damage);
+			other.gameObject.networkView.RPC("TakeDamage", UnityEngine.RPCMode.AllBuffered, damage);
 			if (!skipEffects)
 			{
 				other.gameObject.networkView.RPC("HitEffect", UnityEngine.RPCMode.All, rot, pos);
@@ -63,10 +63,10 @@ public class AttackBoxLocal : UnityEngine.MonoBehaviour
 				other.gameObject.networkView.RPC("SpawnDestroyed", UnityEngine.RPCMode.AllBuffered);
 			}
 		}
-		else if ((bool) (UnityEngine.Object) (PlayerStats) other.gameObject.GetComponent(typeof(PlayerStats)))
+		else if (other.gameObject.GetComponent(typeof(PlayerStats)))
 		{
 			PlayerStats myStats = (PlayerStats) other.gameObject.GetComponent(typeof(PlayerStats));
-			other.gameObject.networkView.RPC("TakeDamage", UnityEngine.RPCMode.AllBuffered, (float) damage);
+			other.gameObject.networkView.RPC("TakeDamage", UnityEngine.RPCMode.AllBuffered, damage);
 			if (!skipEffects)
 			{
 				other.gameObject.networkView.RPC("HitEffect", UnityEngine.RPCMode.All);
@@ -81,8 +81,8 @@ public class AttackBoxLocal : UnityEngine.MonoBehaviour
 		// scene.
 		if (destroyOnHit)
 		{
-			UnityEngine.Object.Destroy(((UnityEngine.Component) this).rigidbody);
-			UnityEngine.Object.Destroy(((UnityEngine.Component) this).collider);
+			UnityEngine.Object.Destroy(rigidbody);
+			UnityEngine.Object.Destroy(collider);
 		}
 	}
 }

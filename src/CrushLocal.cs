@@ -11,7 +11,7 @@ public class CrushLocal : UnityEngine.MonoBehaviour
 	
 	public virtual void OnTriggerEnter(UnityEngine.Collider other)
 	{
-		if ((bool) (UnityEngine.Object) (WalkOverSimple) other.gameObject.GetComponent(typeof(WalkOverSimple)))
+		if (other.gameObject.GetComponent(typeof(WalkOverSimple)))
 		{
 			myWalkOver = (WalkOverSimple) other.gameObject.GetComponent(typeof(WalkOverSimple));
 			myWalkOver.SpawnDestroyed();

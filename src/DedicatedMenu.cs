@@ -41,7 +41,7 @@ public class DedicatedMenu : MonoBehaviour
 			mySun.enabled = false;
 			// Rendering, audio and the player camera are switched off so the headless server
 			// spends no time drawing the world or mixing sound.
-			myCamera.cullingMask = (int)noRenderCulling;
+			myCamera.cullingMask = noRenderCulling;
 			
 			AudioListener.pause = true;
 			AudioListener.volume = 0;

@@ -10,7 +10,7 @@ public class Effect_Audio : MonoBehaviour {
 
 	public void Start () {
 		float savedPitch = audio.pitch;
-		audio.clip = destroySounds[Random.Range(0, destroySounds.Length)] as AudioClip;
+		audio.clip = destroySounds[Random.Range(0, destroySounds.Length)];
 		audio.pitch = savedPitch + Random.Range(-0.2f, 0.2f);
 		audio.Play();
 		SetShakeAmount();

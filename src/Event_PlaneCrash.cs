@@ -35,8 +35,8 @@ public class Event_PlaneCrash : MonoBehaviour
 	[RPC]
 	public virtual void  Crash( float passFloat  )
 	{
-		myColliders = ((UnityScript.Lang.Array)(System.Array)gameObject.GetComponentsInChildren(typeof(Collider)));
-		myEmitters = ((UnityScript.Lang.Array)(System.Array)gameObject.GetComponentsInChildren(typeof(ParticleEmitter)));
+		myColliders = gameObject.GetComponentsInChildren(typeof(Collider));
+		myEmitters = gameObject.GetComponentsInChildren(typeof(ParticleEmitter));
 		foreach (Collider c in myColliders)
 		{
 			c.enabled = true;

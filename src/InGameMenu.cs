@@ -179,7 +179,7 @@ public class InGameMenu : MonoBehaviour
 				RespawnStaticVehicle();
 				
 				myPlayerSpawn.StartCoroutine(myPlayerSpawn.SpawnPlayer());
-				(Camera.main.GetComponent<SpectateCamera>() as SpectateCamera).enabled = false;
+				Camera.main.GetComponent<SpectateCamera>().enabled = false;
 			}
 			else
 				this.audio.Play();
@@ -193,7 +193,7 @@ public class InGameMenu : MonoBehaviour
 			RespawnStaticVehicle();
 			
 			myPlayerSpawn.StartCoroutine(myPlayerSpawn.SpawnPlayer());
-			(Camera.main.GetComponent<SpectateCamera>() as SpectateCamera).enabled = false;
+			Camera.main.GetComponent<SpectateCamera>().enabled = false;
 		}
 	}
 	
@@ -207,8 +207,8 @@ public class InGameMenu : MonoBehaviour
 		// with it.
 		myPlayerSpawn.DestroyMyPlayer();
 		
-		(GameObject.FindWithTag("Guideline").renderer as Renderer).enabled = false;
-		(Camera.main.GetComponent<SpectateCamera>() as SpectateCamera).enabled = true;
+		GameObject.FindWithTag("Guideline").renderer.enabled = false;
+		Camera.main.GetComponent<SpectateCamera>().enabled = true;
 	}
 	
 	public void OnGUI()
@@ -425,7 +425,7 @@ public class InGameMenu : MonoBehaviour
 			myPlayer.GetComponent<PlayerUI>().enabled = false;
 			
 			//Stop player from moving
-			(myPlayer.GetComponent<PlayerMovement>() as PlayerMovement).movementType = movementList.None;
+			myPlayer.GetComponent<PlayerMovement>().movementType = movementList.None;
 			
 			if(myPlayer.GetComponent<PlayerEnterVehicle>())
 				myPlayer.GetComponent<PlayerEnterVehicle>().enabled = false;

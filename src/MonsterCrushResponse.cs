@@ -14,12 +14,12 @@ public class MonsterCrushResponse : UnityEngine.MonoBehaviour
 	
 	public virtual void Awake()
 	{
-		myTrudyResponses = (TrudyResponses) ((UnityEngine.Component) this).GetComponent(typeof(TrudyResponses));
+		myTrudyResponses = (TrudyResponses) GetComponent(typeof(TrudyResponses));
 		// Needs an object tagged World carrying TimeOfDay in the scene when this awakes.
 		myTimeOfDay = (TimeOfDay) UnityEngine.GameObject.FindWithTag("World").GetComponent(typeof(TimeOfDay));
 		if (!UnityEngine.Network.isServer)
 		{
-			((UnityEngine.Behaviour) this).enabled = false;
+			enabled = false;
 		}
 	}
 	
@@ -28,7 +28,7 @@ public class MonsterCrushResponse : UnityEngine.MonoBehaviour
 		if (UnityEngine.Network.isServer)
 		{
 			// Layer 8 objects trigger the tree-crush line.
-			if (((UnityEngine.Component) other).gameObject.layer == 8)
+			if (other.gameObject.layer == 8)
 			{
 				myTrudyResponses.TreeCrushAudio();
 			}
@@ -45,7 +45,7 @@ public class MonsterCrushResponse : UnityEngine.MonoBehaviour
 	{
 		// Only AttackBox hits above 20 damage that are not PlayerHitArea objects make the monster
 		// react.
-		if (UnityEngine.Network.isServer && (bool) (UnityEngine.Object) (AttackBox) other.gameObject.GetComponent(typeof(AttackBox)) && !(((AttackBox) other.gameObject.GetComponent(typeof(AttackBox))).damage <= 20) && !(bool) (UnityEngine.Object) (PlayerHitArea) other.gameObject.GetComponent(typeof(PlayerHitArea)))
+		if (UnityEngine.Network.isServer && other.gameObject.GetComponent(typeof(AttackBox)) && !(((AttackBox) other.gameObject.GetComponent(typeof(AttackBox))).damage <= 20) && !other.gameObject.GetComponent(typeof(PlayerHitArea)))
 		{
 			myTrudyResponses.TakeDamageAudio();
 		}

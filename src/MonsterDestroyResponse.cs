@@ -13,7 +13,7 @@ public class MonsterDestroyResponse : UnityEngine.MonoBehaviour
 	{
 		if (!UnityEngine.Network.isServer)
 		{
-			((UnityEngine.Behaviour) this).enabled = false;
+			enabled = false;
 		}
 	}
 	
@@ -25,7 +25,7 @@ public class MonsterDestroyResponse : UnityEngine.MonoBehaviour
 			UnityEngine.GameObject myTrudy = UnityEngine.GameObject.FindWithTag("Trudy").transform.parent.gameObject;
 			TrudyResponses myTrudyResponses = (TrudyResponses) myTrudy.GetComponent(typeof(TrudyResponses));
 			PlayerStats myTrudyStats = (PlayerStats) myTrudy.GetComponent(typeof(PlayerStats));
-			if ((bool) (UnityEngine.Object) (Destruction) other.gameObject.GetComponent(typeof(Destruction)))
+			if (other.gameObject.GetComponent(typeof(Destruction)))
 			{
 				Destruction destroyedObjectDestruction = (Destruction) other.gameObject.GetComponent(typeof(Destruction));
 				// Checks health after the hit so the line plays only when this collision finished
@@ -40,7 +40,7 @@ public class MonsterDestroyResponse : UnityEngine.MonoBehaviour
 					}
 				}
 			}
-			else if ((bool) (UnityEngine.Object) (PlayerStats) other.gameObject.GetComponent(typeof(PlayerStats)))
+			else if (other.gameObject.GetComponent(typeof(PlayerStats)))
 			{
 				PlayerStats victimStats = (PlayerStats) other.gameObject.GetComponent(typeof(PlayerStats));
 				if (victimStats.playerHealth <= 0)

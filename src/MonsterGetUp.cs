@@ -32,15 +32,15 @@ public class MonsterGetUp : UnityEngine.MonoBehaviour
 	{
 		// Snores right away and then every 7 seconds until GetUpBuffered cancels it.
 		InvokeRepeating("Snore", 0f, 7f);
-		playerModel.animation.Play(((UnityEngine.Object) onGroundAnim).name);
-		playerModel.animation[((UnityEngine.Object) onGroundAnim).name].layer = 0;
-		playerModel.animation[((UnityEngine.Object) getUpAnim).name].layer = 0;
+		playerModel.animation.Play(onGroundAnim.name);
+		playerModel.animation[onGroundAnim.name].layer = 0;
+		playerModel.animation[getUpAnim.name].layer = 0;
 		mySpawnTime = UnityEngine.Time.time;
 		// Only the owning instance reads input; the animation and snore setup above still run on
 		// every machine.
-		if (!((UnityEngine.Component) this).networkView.isMine)
+		if (!networkView.isMine)
 		{
-			((UnityEngine.Behaviour) this).enabled = false;
+			enabled = false;
 		}
 	}
 	
@@ -57,15 +57,15 @@ public class MonsterGetUp : UnityEngine.MonoBehaviour
 	
 	public virtual System.Collections.IEnumerator GetUp()
 	{
-		((UnityEngine.Component) this).networkView.RPC("PlayGetUp", UnityEngine.RPCMode.All);
-		((UnityEngine.Component) this).networkView.RPC("GetUpBuffered", UnityEngine.RPCMode.AllBuffered);
+		networkView.RPC("PlayGetUp", UnityEngine.RPCMode.All);
+		networkView.RPC("GetUpBuffered", UnityEngine.RPCMode.AllBuffered);
 		// Matches the get-up animation before movement, combat and UI are handed back.
 		yield return new UnityEngine.WaitForSeconds(1.5f);
-		((UnityEngine.Behaviour) myMovement).enabled = true;
-		((UnityEngine.Behaviour) myCombat).enabled = true;
-		((UnityEngine.Behaviour) myUI).enabled = true;
-		((UnityEngine.Component) this).networkView.RPC("GetUpEffects", UnityEngine.RPCMode.AllBuffered);
-		((UnityEngine.Behaviour) this).enabled = false;
+		myMovement.enabled = true;
+		myCombat.enabled = true;
+		myUI.enabled = true;
+		networkView.RPC("GetUpEffects", UnityEngine.RPCMode.AllBuffered);
+		enabled = false;
 	}
 	
 	/// <summary>
@@ -74,14 +74,14 @@ public class MonsterGetUp : UnityEngine.MonoBehaviour
 	[UnityEngine.RPC]
 	public virtual void PlayGetUp()
 	{
-		playerModel.animation.Play(((UnityEngine.Object) getUpAnim).name);
+		playerModel.animation.Play(getUpAnim.name);
 	}
 	
 	[UnityEngine.RPC]
 	public virtual void GetUpEffects()
 	{
-		((UnityEngine.Behaviour) myEffects).enabled = true;
-		playerModel.animation.Stop(((UnityEngine.Object) getUpAnim).name);
+		myEffects.enabled = true;
+		playerModel.animation.Stop(getUpAnim.name);
 	}
 	
 	/// <summary>
@@ -91,13 +91,13 @@ public class MonsterGetUp : UnityEngine.MonoBehaviour
 	public virtual void GetUpBuffered()
 	{
 		CancelInvoke("Snore");
-		playerModel.animation.Stop(((UnityEngine.Object) onGroundAnim).name);
+		playerModel.animation.Stop(onGroundAnim.name);
 	}
 	
 	public virtual void Snore()
 	{
 		bool doit = true;
-		if (((UnityEngine.Behaviour) mySpeaker.audio).enabled == doit)
+		if (mySpeaker.audio.enabled == doit)
 		{
 			mySpeaker.audio.PlayOneShot(onGroundSound);
 		}

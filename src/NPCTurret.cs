@@ -10,13 +10,13 @@ public class NPCTurret : MonoBehaviour {
     }
 	
 	private int idleRotateSpeed = 100;
-	public object rotator;
+	public Transform rotator;
 	
 	public virtual void Start () {
 		rotator = transform.Find("turret/root/rotator");
 	}
 	
 	public virtual void Update () {
-		((Transform)rotator).Rotate (0, idleRotateSpeed * Time.smoothDeltaTime, 0, Space.World);
+		rotator.Rotate (0, idleRotateSpeed * Time.smoothDeltaTime, 0, Space.World);
 	}
 }

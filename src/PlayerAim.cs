@@ -18,13 +18,13 @@ public class PlayerAim : UnityEngine.MonoBehaviour
 	
 	public virtual void Awake()
 	{
-		if (!((UnityEngine.Component) this).networkView.isMine)
+		if (!networkView.isMine)
 		{
-			((UnityEngine.Behaviour) this).enabled = false;
+			enabled = false;
 		}
 		else
 		{
-			myPlayerUI = (PlayerUI) ((UnityEngine.Component) this).GetComponent(typeof(PlayerUI));
+			myPlayerUI = (PlayerUI) GetComponent(typeof(PlayerUI));
 		}
 	}
 	
@@ -38,17 +38,17 @@ public class PlayerAim : UnityEngine.MonoBehaviour
 		GetInput();
 		if (inputLockHeld)
 		{
-			if ((bool) (UnityEngine.Object) myAimTarget)
+			if (myAimTarget)
 			{
-				UnityEngine.Quaternion desiredRot = UnityEngine.Quaternion.LookRotation(myAimTarget.transform.position - ((UnityEngine.Component) this).transform.position);
+				UnityEngine.Quaternion desiredRot = UnityEngine.Quaternion.LookRotation(myAimTarget.transform.position - transform.position);
 				// Eases only the yaw toward the target, at a rate of 5 per second scaled by frame
 				// time; pitch and roll are kept.
-				float myYRot = UnityEngine.Mathf.LerpAngle(((UnityEngine.Component) this).transform.rotation.eulerAngles.y, desiredRot.eulerAngles.y, 5 * UnityEngine.Time.deltaTime);
-				UnityEngine.Quaternion newRot = ((UnityEngine.Component) this).transform.rotation;
+				float myYRot = UnityEngine.Mathf.LerpAngle(transform.rotation.eulerAngles.y, desiredRot.eulerAngles.y, 5 * UnityEngine.Time.deltaTime);
+				UnityEngine.Quaternion newRot = transform.rotation;
 				UnityEngine.Vector3 newEuler = newRot.eulerAngles;
 				newEuler.y = myYRot;
 				newRot.eulerAngles = newEuler;
-				((UnityEngine.Component) this).transform.rotation = newRot;
+				transform.rotation = newRot;
 			}
 		}
 		else

@@ -20,7 +20,7 @@ public class PlayerAttachObject : UnityEngine.MonoBehaviour
 	
 	public virtual void FixedUpdate()
 	{
-		if (((UnityEngine.Component) this).networkView.isMine)
+		if (networkView.isMine)
 		{
 			// The edges come from the held state, which a frame without a physics step cannot lose.
 			inputFireDown = UnityEngine.Input.GetButton("Fire1") && !inputFireHeld;
@@ -28,19 +28,19 @@ public class PlayerAttachObject : UnityEngine.MonoBehaviour
 			inputFireHeld = UnityEngine.Input.GetButton("Fire1");
 			if (inputFireDown)
 			{
-				((UnityEngine.Component) this).networkView.RPC("StartAttach", UnityEngine.RPCMode.AllBuffered);
+				networkView.RPC("StartAttach", UnityEngine.RPCMode.AllBuffered);
 			}
 			else if (inputFireUp)
 			{
-				((UnityEngine.Component) this).networkView.RPC("EndAttach", UnityEngine.RPCMode.AllBuffered);
+				networkView.RPC("EndAttach", UnityEngine.RPCMode.AllBuffered);
 			}
 		}
-		if (UnityEngine.Network.isServer && (bool) (UnityEngine.Object) otherObject)
+		if (UnityEngine.Network.isServer && otherObject)
 		{
 			// Holds the vehicle 3 units below the attach point, turned to match this object.
 			UnityEngine.Vector3 newPos = new UnityEngine.Vector3(attachPoint.position.x, attachPoint.position.y - 3, attachPoint.position.z);
 			otherObject.rigidbody.MovePosition(newPos);
-			otherObject.rigidbody.MoveRotation(((UnityEngine.Component) this).transform.rotation);
+			otherObject.rigidbody.MoveRotation(transform.rotation);
 		}
 	}
 	
@@ -51,7 +51,7 @@ public class PlayerAttachObject : UnityEngine.MonoBehaviour
 		UnityEngine.RaycastHit myHit = default(UnityEngine.RaycastHit);
 		// Casts 3 units straight down; the hit collider needs a rigidbody with Vehicle, canBeLifted
 		// and collision detection on.
-		if (UnityEngine.Physics.Raycast(attachPoint.position, -UnityEngine.Vector3.up, out myHit, 3f, attachLayerMask.value) && (bool) (UnityEngine.Object) myHit.collider.attachedRigidbody && (bool) (UnityEngine.Object) myHit.collider.attachedRigidbody.gameObject.GetComponent(typeof(Vehicle)) && ((Vehicle) myHit.collider.attachedRigidbody.gameObject.GetComponent(typeof(Vehicle))).canBeLifted == doit && myHit.collider.attachedRigidbody.detectCollisions == doit)
+		if (UnityEngine.Physics.Raycast(attachPoint.position, -UnityEngine.Vector3.up, out myHit, 3f, attachLayerMask.value) && myHit.collider.attachedRigidbody && myHit.collider.attachedRigidbody.gameObject.GetComponent(typeof(Vehicle)) && ((Vehicle) myHit.collider.attachedRigidbody.gameObject.GetComponent(typeof(Vehicle))).canBeLifted == doit && myHit.collider.attachedRigidbody.detectCollisions == doit)
 		{
 			otherObject = myHit.collider.attachedRigidbody.gameObject;
 			// Gravity is turned off so it does not fight MovePosition while the vehicle is
@@ -69,7 +69,7 @@ public class PlayerAttachObject : UnityEngine.MonoBehaviour
 	[UnityEngine.RPC]
 	public virtual void EndAttach()
 	{
-		if ((bool) (UnityEngine.Object) otherObject)
+		if (otherObject)
 		{
 			// Restores gravity only when something is held; the reference is cleared either way.
 			otherObject.rigidbody.useGravity = true;

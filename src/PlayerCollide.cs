@@ -27,23 +27,23 @@ public class PlayerCollide : UnityEngine.MonoBehaviour
 	
 	public virtual void Awake()
 	{
-		myStats = (PlayerStats) ((UnityEngine.Component) this).GetComponent(typeof(PlayerStats));
+		myStats = (PlayerStats) GetComponent(typeof(PlayerStats));
 		if (!UnityEngine.Network.isServer)
 		{
-			((UnityEngine.Behaviour) this).enabled = false;
+			enabled = false;
 		}
 	}
 	
 	public virtual void OnCollisionEnter(UnityEngine.Collision other)
 	{
 		// Projectiles are ignored here.
-		if (UnityEngine.Network.isServer && !(bool) (UnityEngine.Object) (PlayerProjectile) other.gameObject.GetComponent(typeof(PlayerProjectile)))
+		if (UnityEngine.Network.isServer && !other.gameObject.GetComponent(typeof(PlayerProjectile)))
 		{
 			contact = other.contacts[0];
 			rot = UnityEngine.Quaternion.FromToRotation(new UnityEngine.Vector3(0f, 1f, 0f), contact.normal);
 			pos = contact.point;
-			UnityEngine.Vector3 myRelativeCollideDirection = ((UnityEngine.Component) this).transform.InverseTransformDirection(-other.relativeVelocity).normalized;
-			UnityEngine.Vector3 myRelativeNormalDirection = ((UnityEngine.Component) this).transform.InverseTransformDirection(-contact.normal).normalized;
+			UnityEngine.Vector3 myRelativeCollideDirection = transform.InverseTransformDirection(-other.relativeVelocity).normalized;
+			UnityEngine.Vector3 myRelativeNormalDirection = transform.InverseTransformDirection(-contact.normal).normalized;
 			float dotProduct = UnityEngine.Vector3.Dot(myRelativeCollideDirection, myRelativeNormalDirection);
 			hitVelocity = other.relativeVelocity.magnitude;
 			// Impact speed times how directly the hit lands along the contact normal; 40 m/s head
@@ -56,15 +56,15 @@ public class PlayerCollide : UnityEngine.MonoBehaviour
 				// TakeDamage call.
 				if (myStats.playerHealth <= crashDamage * 0.5f)
 				{
-					((UnityEngine.Component) this).networkView.RPC("SpawnDebris", UnityEngine.RPCMode.All);
-					((UnityEngine.Component) this).networkView.RPC("Die", UnityEngine.RPCMode.AllBuffered);
+					networkView.RPC("SpawnDebris", UnityEngine.RPCMode.All);
+					networkView.RPC("Die", UnityEngine.RPCMode.AllBuffered);
 				}
 				else
 				{
-					((UnityEngine.Component) this).networkView.RPC("TakeDamage", UnityEngine.RPCMode.AllBuffered, (float) (crashDamage * 0.5f));
-					((UnityEngine.Component) this).networkView.RPC("HitEffect", UnityEngine.RPCMode.All);
+					networkView.RPC("TakeDamage", UnityEngine.RPCMode.AllBuffered, crashDamage * 0.5f);
+					networkView.RPC("HitEffect", UnityEngine.RPCMode.All);
 				}
-				if ((bool) (UnityEngine.Object) (Destruction) other.gameObject.GetComponent(typeof(Destruction)))
+				if (other.gameObject.GetComponent(typeof(Destruction)))
 				{
 					Destruction myDestructionScript = (Destruction) other.gameObject.GetComponent(typeof(Destruction));
 					if (myDestructionScript.health <= crashDamage * 0.5f)
@@ -74,12 +74,12 @@ public class PlayerCollide : UnityEngine.MonoBehaviour
 					}
 					else
 					{
-						other.gameObject.networkView.RPC("TakeDamage", UnityEngine.RPCMode.AllBuffered, (float) (crashDamage * 0.5f));
+						other.gameObject.networkView.RPC("TakeDamage", UnityEngine.RPCMode.AllBuffered, crashDamage * 0.5f);
 						other.gameObject.networkView.RPC("HitEffect", UnityEngine.RPCMode.All, rot, pos);
 					}
 				}
 				// A player that can crash takes its own half in its own handler.
-				else if ((bool) (UnityEngine.Object) (PlayerStats) other.gameObject.GetComponent(typeof(PlayerStats)) && !((bool) (UnityEngine.Object) (PlayerCollide) other.gameObject.GetComponent(typeof(PlayerCollide)) && ((PlayerCollide) other.gameObject.GetComponent(typeof(PlayerCollide))).canCrash))
+				else if (other.gameObject.GetComponent(typeof(PlayerStats)) && !(other.gameObject.GetComponent(typeof(PlayerCollide)) && ((PlayerCollide) other.gameObject.GetComponent(typeof(PlayerCollide))).canCrash))
 				{
 					PlayerStats hitPlayerStats = (PlayerStats) other.gameObject.GetComponent(typeof(PlayerStats));
 					if (hitPlayerStats.playerHealth <= crashDamage * 0.5f)
@@ -89,7 +89,7 @@ public class PlayerCollide : UnityEngine.MonoBehaviour
 					}
 					else
 					{
-						other.gameObject.networkView.RPC("TakeDamage", UnityEngine.RPCMode.AllBuffered, (float) (crashDamage * 0.5f));
+						other.gameObject.networkView.RPC("TakeDamage", UnityEngine.RPCMode.AllBuffered, crashDamage * 0.5f);
 						other.gameObject.networkView.RPC("HitEffect", UnityEngine.RPCMode.All);
 					}
 				}
@@ -116,8 +116,8 @@ public class PlayerCollide : UnityEngine.MonoBehaviour
 					int colAlpha = (int) (alpha * 10);
 					if (colAlpha == 0)
 					{
-						((UnityEngine.Component) this).networkView.RPC("SpawnSplash", UnityEngine.RPCMode.All);
-						((UnityEngine.Component) this).networkView.RPC("Die", UnityEngine.RPCMode.AllBuffered);
+						networkView.RPC("SpawnSplash", UnityEngine.RPCMode.All);
+						networkView.RPC("Die", UnityEngine.RPCMode.AllBuffered);
 					}
 				}
 			}

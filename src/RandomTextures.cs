@@ -28,7 +28,7 @@ public class RandomTextures : UnityEngine.MonoBehaviour
 		// If the folder holds no textures this array is empty and either branch below indexes out
 		// of range.
 		myTextures = UnityEngine.Resources.LoadAll(textureFolderName, typeof(UnityEngine.Texture2D));
-		myMats = (UnityScript.Lang.Array) (System.Array) ((UnityEngine.Component) this).renderer.materials;
+		myMats = renderer.materials;
 		// The first material is taken out so the loop skips it, then put back at the front
 		// afterwards.
 		object shifted = myMats.Shift();

@@ -12,7 +12,7 @@ public class ShadowCull : MonoBehaviour
 	/// </summary>
 	public virtual void  OnTriggerEnter( Collider other )
 	{
-		if (((Renderer)other.GetComponent(typeof(Renderer))))
+		if (other.GetComponent(typeof(Renderer)))
 		{
 			((Renderer)other.GetComponent(typeof(Renderer))).castShadows = true;
 			((Renderer)other.GetComponent(typeof(Renderer))).receiveShadows = true;
@@ -24,7 +24,7 @@ public class ShadowCull : MonoBehaviour
 	/// </summary>
 	public virtual void  OnTriggerExit( Collider other )
 	{
-		if (((Renderer)other.GetComponent(typeof(Renderer))))
+		if (other.GetComponent(typeof(Renderer)))
 		{
 			((Renderer)other.GetComponent(typeof(Renderer))).castShadows = false;
 			((Renderer)other.GetComponent(typeof(Renderer))).receiveShadows = false;

@@ -12,15 +12,15 @@ public class TrainHit : UnityEngine.MonoBehaviour
 	{
 		if (!UnityEngine.Network.isServer)
 		{
-			((UnityEngine.Behaviour) this).enabled = false;
+			enabled = false;
 		}
 	}
 	
 	public virtual void OnCollisionEnter(UnityEngine.Collision other)
 	{
-		UnityEngine.Debug.Log(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(((UnityEngine.Object) ((UnityEngine.Component) this).gameObject).name, "hit "), ((UnityEngine.Object) other.gameObject).name));
+		UnityEngine.Debug.Log(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(gameObject.name, "hit "), other.gameObject.name));
 		// Objects without PlayerStats are ignored; only the log line runs for them.
-		if ((bool) (UnityEngine.Object) (PlayerStats) other.gameObject.GetComponent(typeof(PlayerStats)))
+		if (other.gameObject.GetComponent(typeof(PlayerStats)))
 		{
 			PlayerStats myStats = (PlayerStats) other.gameObject.GetComponent(typeof(PlayerStats));
 			other.gameObject.networkView.RPC("TakeDamage", UnityEngine.RPCMode.AllBuffered, damage);

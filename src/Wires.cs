@@ -19,7 +19,7 @@ public class Wires : UnityEngine.MonoBehaviour
 		// Disabled only on a dedicated server, which has nothing to draw.
 		if (!UnityEngine.Network.isServer || UnityEngine.Network.isServer && !ConnectMenu.isDedicated)
 		{
-			myLineRenderer = (UnityEngine.LineRenderer) ((UnityEngine.Component) this).gameObject.AddComponent(typeof(UnityEngine.LineRenderer));
+			myLineRenderer = (UnityEngine.LineRenderer) gameObject.AddComponent(typeof(UnityEngine.LineRenderer));
 			myLineRenderer.castShadows = false;
 			myLineRenderer.receiveShadows = false;
 			myLineRenderer.material = wireMaterial;
@@ -30,7 +30,7 @@ public class Wires : UnityEngine.MonoBehaviour
 		}
 		else
 		{
-			((UnityEngine.Behaviour) this).enabled = false;
+			enabled = false;
 		}
 	}
 	
