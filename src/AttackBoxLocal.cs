@@ -52,9 +52,7 @@ public class AttackBoxLocal : UnityEngine.MonoBehaviour
 			{
 				other.gameObject.networkView.RPC("HitEffect", UnityEngine.RPCMode.All, rot, pos);
 			}
-			// The vulnerable check reads a property dynamically, so the target must expose a
-			// member with that name.
-			if (myDestructionScript.health <= 0 && Boo.Lang.Runtime.RuntimeServices.EqualityOperator(UnityScript.Lang.UnityRuntimeServices.GetProperty(myDestructionScript, "vulnerable"), true))
+			if (myDestructionScript.health <= 0 && myDestructionScript.vulnerable)
 			{
 				if (!skipEffects)
 				{
@@ -71,7 +69,7 @@ public class AttackBoxLocal : UnityEngine.MonoBehaviour
 			{
 				other.gameObject.networkView.RPC("HitEffect", UnityEngine.RPCMode.All);
 			}
-			if (myStats.playerHealth <= 0 && Boo.Lang.Runtime.RuntimeServices.EqualityOperator(UnityScript.Lang.UnityRuntimeServices.GetProperty(myStats, "vulnerable"), true))
+			if (myStats.playerHealth <= 0 && myStats.vulnerable)
 			{
 				other.gameObject.networkView.RPC("SpawnDebris", UnityEngine.RPCMode.All);
 				other.gameObject.networkView.RPC("Die", UnityEngine.RPCMode.AllBuffered);

@@ -34,7 +34,7 @@ public class Destruction : MonoBehaviour {
 	private bool hasSpawnedDebris;
 	private bool hasSpawnedDestroyed;
 
-	// Read by name in AttackBoxLocal: everything but Indestructible can be destroyed.
+	// Read by AttackBoxLocal: everything but Indestructible can be destroyed.
 	public bool vulnerable { get { return destructionType != destructionList.Indestructible; } }
 
 	public void Awake () {

@@ -32,11 +32,8 @@ public class Event_OrbitalStrike : MonoBehaviour
 	public virtual void  StrikeHit()
 	{
 		myRenderer.enabled = false;
-		ParticleEmitter[] particles = myParticles;
-		int count = particles.Length;
-		for (int i = 0; i < count; ++i)
+		foreach (ParticleEmitter p in myParticles)
 		{
-			ParticleEmitter p = particles[i];
 			p.emit = true;
 		}
 		myCollider.enabled = true;
@@ -45,9 +42,8 @@ public class Event_OrbitalStrike : MonoBehaviour
 		rigidbody.detectCollisions = true;
 		// The small downward nudge moves the now-enabled collider so physics registers overlaps at
 		// the impact spot.
-		float newY = transform.position.y - 0.1f;
 		Vector3 pos = transform.position;
-		pos.y = newY;
+		pos.y -= 0.1f;
 		transform.position = pos;
 	}
 	

@@ -45,11 +45,8 @@ public class Event_PlaneCrash : MonoBehaviour
 		{
 			e.emit = true;
 		}
-		GameObject[] parts = planeParts;
-		int count = parts.Length;
-		for (int i = 0; i < count; ++i)
+		foreach (GameObject p in planeParts)
 		{
-			GameObject p = parts[i];
 			p.renderer.enabled = true;
 		}
 		audio.Play();
@@ -74,11 +71,8 @@ public class Event_PlaneCrash : MonoBehaviour
 			UnityEngine.Object.Destroy(rigidbody);
 			// Parts are detached so each can fly off as its own physics body.
 			transform.DetachChildren();
-			GameObject[] parts = planeParts;
-			int count = parts.Length;
-			for (int i = 0; i < count; ++i)
+			foreach (GameObject p in planeParts)
 			{
-				GameObject p = parts[i];
 				// One random value is added to every axis, so each part shifts diagonally rather
 				// than independently.
 				float rend = UnityEngine.Random.Range(-2f, 2f);

@@ -25,19 +25,15 @@ public class Event_SiloMissile : MonoBehaviour
 	public virtual void  ActivateExplosion( float passFloat  )
 	{
 		myAudio.Play();
-		ParticleEmitter[] particles = myParticles;
-		int count = particles.Length;
-		for (int i = 0; i < count; ++i)
+		foreach (ParticleEmitter p in myParticles)
 		{
-			ParticleEmitter p = particles[i];
 			p.emit = true;
 		}
 		myCollider.enabled = true;
 		// Nudging the collider down 0.1 after enabling it makes physics pick up objects already
 		// overlapping it.
-		float newY = myCollider.gameObject.transform.position.y - 0.1f;
 		Vector3 pos = myCollider.gameObject.transform.position;
-		pos.y = newY;
+		pos.y -= 0.1f;
 		myCollider.gameObject.transform.position = pos;
 	}
 	

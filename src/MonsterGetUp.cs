@@ -96,8 +96,7 @@ public class MonsterGetUp : UnityEngine.MonoBehaviour
 	
 	public virtual void Snore()
 	{
-		bool doit = true;
-		if (mySpeaker.audio.enabled == doit)
+		if (mySpeaker.audio.enabled)
 		{
 			mySpeaker.audio.PlayOneShot(onGroundSound);
 		}

@@ -41,11 +41,8 @@ public class OnDestroy_Function : MonoBehaviour
 			// in sync.
 			if (isBuffered)
 			{
-				GameObject[] targets = myTargets;
-				int count = targets.Length;
-				for (int i = 0; i < count; ++i)
+				foreach (GameObject t in myTargets)
 				{
-					GameObject t = targets[i];
 					// Each target needs a NetworkView and a method named myFunctionName taking one
 					// float.
 					t.networkView.RPC(myFunctionName, RPCMode.AllBuffered, passFloat);
@@ -53,11 +50,8 @@ public class OnDestroy_Function : MonoBehaviour
 			}
 			else
 			{
-				GameObject[] targets = myTargets;
-				int count = targets.Length;
-				for (int i = 0; i < count; ++i)
+				foreach (GameObject t in myTargets)
 				{
-					GameObject t = targets[i];
 					t.networkView.RPC(myFunctionName, RPCMode.All, passFloat);
 				}
 			}

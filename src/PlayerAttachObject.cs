@@ -47,11 +47,10 @@ public class PlayerAttachObject : UnityEngine.MonoBehaviour
 	[UnityEngine.RPC]
 	public virtual void StartAttach()
 	{
-		bool doit = true;
-		UnityEngine.RaycastHit myHit = default(UnityEngine.RaycastHit);
+		UnityEngine.RaycastHit myHit;
 		// Casts 3 units straight down; the hit collider needs a rigidbody with Vehicle, canBeLifted
 		// and collision detection on.
-		if (UnityEngine.Physics.Raycast(attachPoint.position, -UnityEngine.Vector3.up, out myHit, 3f, attachLayerMask.value) && myHit.collider.attachedRigidbody && myHit.collider.attachedRigidbody.gameObject.GetComponent(typeof(Vehicle)) && ((Vehicle) myHit.collider.attachedRigidbody.gameObject.GetComponent(typeof(Vehicle))).canBeLifted == doit && myHit.collider.attachedRigidbody.detectCollisions == doit)
+		if (UnityEngine.Physics.Raycast(attachPoint.position, -UnityEngine.Vector3.up, out myHit, 3f, attachLayerMask.value) && myHit.collider.attachedRigidbody && myHit.collider.attachedRigidbody.gameObject.GetComponent(typeof(Vehicle)) && ((Vehicle) myHit.collider.attachedRigidbody.gameObject.GetComponent(typeof(Vehicle))).canBeLifted && myHit.collider.attachedRigidbody.detectCollisions)
 		{
 			otherObject = myHit.collider.attachedRigidbody.gameObject;
 			// Gravity is turned off so it does not fight MovePosition while the vehicle is

@@ -98,10 +98,9 @@ public class PlayerCollide : UnityEngine.MonoBehaviour
 			// whether it is water.
 			if (destroyInWater)
 			{
-				UnityEngine.LayerMask myMask = default(UnityEngine.LayerMask);
 				// Only colliders on the WorldCollide layer are checked.
-				myMask = (UnityEngine.LayerMask) (1 << UnityEngine.LayerMask.NameToLayer("WorldCollide"));
-				UnityEngine.RaycastHit myHit = default(UnityEngine.RaycastHit);
+				UnityEngine.LayerMask myMask = 1 << UnityEngine.LayerMask.NameToLayer("WorldCollide");
+				UnityEngine.RaycastHit myHit;
 				// Starts half a unit above the contact and casts 1 unit down, so it reaches half a
 				// unit below.
 				if (UnityEngine.Physics.Raycast(contact.point + new UnityEngine.Vector3(0f, 0.5f, 0f), UnityEngine.Vector3.down, out myHit, 1f, myMask.value))

@@ -3,7 +3,7 @@ using UnityEngine;
 public class PlayerStats : MonoBehaviour {
 	public int playerHealth;
 	public int playerEnergy;
-	// Read by name (AttackBoxLocal, TrainHit) before a lethal hit makes the player Die.
+	// Read by AttackBoxLocal and TrainHit before a lethal hit makes the player Die.
 	public bool vulnerable = true;
 	public GameObject hitPrefab;
 	public GameObject debrisPrefab;

@@ -18,7 +18,7 @@ public class TrainHit : UnityEngine.MonoBehaviour
 	
 	public virtual void OnCollisionEnter(UnityEngine.Collision other)
 	{
-		UnityEngine.Debug.Log(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(gameObject.name, "hit "), other.gameObject.name));
+		UnityEngine.Debug.Log(gameObject.name + "hit " + other.gameObject.name);
 		// Objects without PlayerStats are ignored; only the log line runs for them.
 		if (other.gameObject.GetComponent(typeof(PlayerStats)))
 		{
@@ -27,7 +27,7 @@ public class TrainHit : UnityEngine.MonoBehaviour
 			other.gameObject.networkView.RPC("HitEffect", UnityEngine.RPCMode.All);
 			// Health is read after TakeDamage is sent, so the death check depends on whether that
 			// RPC has already been applied locally on the server.
-			if (myStats.playerHealth <= 0 && Boo.Lang.Runtime.RuntimeServices.EqualityOperator(UnityScript.Lang.UnityRuntimeServices.GetProperty(myStats, "vulnerable"), true))
+			if (myStats.playerHealth <= 0 && myStats.vulnerable)
 			{
 				other.gameObject.networkView.RPC("SpawnDebris", UnityEngine.RPCMode.All);
 				other.gameObject.networkView.RPC("Die", UnityEngine.RPCMode.AllBuffered);

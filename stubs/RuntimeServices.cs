@@ -20,15 +20,5 @@ namespace Boo.Lang.Runtime {
 			if (value is IConvertible && (toType.IsPrimitive || toType == typeof(string))) return Convert.ChangeType(value, toType);
 			throw new InvalidCastException("Cannot coerce " + value.GetType() + " to " + toType);
 		}
-
-		public static bool EqualityOperator (object lhs, object rhs) {
-			if (lhs is IConvertible && rhs is IConvertible && !(lhs is string) && !(rhs is string) && !(lhs is bool) && !(rhs is bool)) return Convert.ToDouble(lhs) == Convert.ToDouble(rhs);
-			return Equals(lhs, rhs);
-		}
-
-		public static object op_Addition (object lhs, object rhs) {
-			if (lhs is string || rhs is string) return string.Concat(lhs, rhs);
-			return Convert.ToDouble(lhs) + Convert.ToDouble(rhs);
-		}
 	}
 }

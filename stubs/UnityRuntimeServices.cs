@@ -8,14 +8,6 @@ namespace UnityScript.Lang {
 	public static class UnityRuntimeServices {
 		const BindingFlags members = BindingFlags.Instance | BindingFlags.Public;
 
-		public static object GetProperty (object target, string name) {
-			PropertyInfo property = target.GetType().GetProperty(name, members);
-			if (property != null) return property.GetValue(target);
-			FieldInfo field = target.GetType().GetField(name, members);
-			if (field != null) return field.GetValue(target);
-			throw new MissingMemberException(target.GetType().Name, name);
-		}
-
 		// Calls the method; an IEnumerator result on a MonoBehaviour starts as a coroutine.
 		public static object Invoke (object target, string name, object[] args, Type scriptBaseType) {
 			MethodInfo method = target.GetType().GetMethod(name, members);
