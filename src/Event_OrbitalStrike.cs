@@ -19,7 +19,7 @@ public class Event_OrbitalStrike : MonoBehaviour
 	public ParticleEmitter[] myParticles;
 	
 	[RPC]
-	public virtual void  ActivateStrike( float passfloat  )
+	public virtual void  ActivateStrike( float passFloat  )
 	{
 		myFade.enabled = true;
 		myAudio.Play();

@@ -75,11 +75,11 @@ public class Event_PlaneCrash : MonoBehaviour
 			{
 				// One random value is added to every axis, so each part shifts diagonally rather
 				// than independently.
-				float rend = UnityEngine.Random.Range(-2f, 2f);
+				float randomOffset = UnityEngine.Random.Range(-2f, 2f);
 				p.AddComponent(typeof(Rigidbody));
 				p.rigidbody.drag = 1f;
 				p.rigidbody.angularDrag = 1f;
-				p.rigidbody.AddForce(new Vector3(myVelocity.x + rend, myVelocity.y + rend, myVelocity.z + rend), ForceMode.VelocityChange);
+				p.rigidbody.AddForce(new Vector3(myVelocity.x + randomOffset, myVelocity.y + randomOffset, myVelocity.z + randomOffset), ForceMode.VelocityChange);
 			}
 		}
 	}

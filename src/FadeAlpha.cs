@@ -29,9 +29,9 @@ public class FadeAlpha : MonoBehaviour {
 		{
 			// Lerp clamps at 1, so alpha settles exactly on endAlpha and the next frame disables
 			// the script. For example, fading 0.8 to 0 over 2s gives 0.6 at 0.5s.
-			float t = Mathf.Lerp(startAlpha, endAlpha, (Time.time-startTime) / fadeTime);
+			float alpha = Mathf.Lerp(startAlpha, endAlpha, (Time.time-startTime) / fadeTime);
 			Color fadeColor = renderer.material.color;
-			fadeColor.a = t;
+			fadeColor.a = alpha;
 			renderer.material.color = fadeColor;
 		}
 		

@@ -12,7 +12,7 @@ public class SpectateCamera : MonoBehaviour {
 	/// <summary>
 	/// 512 * 1.6, so the camera is kept within 819.2 units of the origin on x and z.
 	/// </summary>
-	private float maxDistance = (1 << 9) * 1.6f;
+	private float maxDistance = 512 * 1.6f;
 
 	public IEnumerator Start () {
 		yield return new WaitForSeconds(0.25f);//Enabled a little late sometimes. This is to stop the camera from going active early
